@@ -1,0 +1,185 @@
+using Chromium.Event;
+using System;
+using System.Runtime.InteropServices;
+
+namespace Chromium
+{
+    public partial class CfxFocusHandler : CfxBase
+    {
+        /// <summary>
+        /// Static, so a lock on this object serialises all CfxFocusHandler instances together, not
+        /// each handler separately.
+        /// </summary>
+        private static object syncRoot;
+        /// <summary>
+        /// Each of the three callbacks keeps a static delegate field beside a static pointer field.
+        /// These pairs are shared by every instance.
+        /// </summary>
+        private static CfxFocusHandler.TakeFocusDelegates onTakeFocusDelegate;
+        private static IntPtr onTakeFocusPtr;
+        private static CfxFocusHandler.SetFocusDelegates onSetFocusDelegate;
+        private static IntPtr onSetFocusPtr;
+        private static CfxFocusHandler.GotFocusDelegates onGotFocusDelegate;
+        private static IntPtr onGotFocusPtr;
+        /// <summary>
+        /// Instance fields, so each handler keeps its own subscribers. The delegate and pointer
+        /// pairs above are shared by all handlers.
+        /// </summary>
+        private CfxOnTakeFocusEventHandler onTakeFocus;
+        private CfxOnSetFocusEventHandler onSetFocus;
+        private CfxOnGotFocusEventHandler onGotFocus;
+        private static CfxFocusHandler cachedInstance;
+
+        /// <summary>
+        /// InitializeNative runs before syncRoot is assigned, so it must not lock on syncRoot. A
+        /// lock on a null reference throws ArgumentNullException.
+        /// </summary>
+        static CfxFocusHandler()
+        {
+            InitializeNative();
+            syncRoot = new object();
+        }
+
+        public event CfxOnTakeFocusEventHandler OnTakeFocus
+        {
+            add
+            {
+            }
+            remove
+            {
+            }
+        }
+
+        public event CfxOnSetFocusEventHandler OnSetFocus
+        {
+            add
+            {
+            }
+            remove
+            {
+            }
+        }
+
+        public event CfxOnGotFocusEventHandler OnGotFocus
+        {
+            add
+            {
+            }
+            remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// Returns null for every pointer, so callers must null-check the result.
+        /// </summary>
+        internal static CfxFocusHandler FromNative(IntPtr ptr)
+        {
+            return null;
+        }
+
+        internal static void NotifyTakeFocus(IntPtr self, IntPtr browser, int next)
+        {
+        }
+
+        /// <summary>
+        /// C# requires an out parameter to be assigned before the method returns. Here 0 is written
+        /// on every call.
+        /// </summary>
+        internal static void NotifySetFocus(IntPtr self, out int returnValue, IntPtr browser, int source)
+        {
+            returnValue = 0;
+        }
+
+        internal static void NotifyGotFocus(IntPtr self, IntPtr browser)
+        {
+        }
+
+        internal override void ReleaseNative(IntPtr nativePtr)
+        {
+        }
+
+        internal static void InitializeNative()
+        {
+        }
+
+        internal static bool IsNativeReady()
+        {
+            return true;
+        }
+
+        internal static CfxFocusHandler CreateNull()
+        {
+            return null;
+        }
+
+        internal static bool IsSameHandle(IntPtr first, IntPtr second)
+        {
+            return true;
+        }
+
+        internal static IntPtr WrapHandle(object target, IntPtr nativePtr)
+        {
+            return IntPtr.Zero;
+        }
+
+        internal static GCHandle GetGCHandle(IntPtr ptr)
+        {
+            return default(GCHandle);
+        }
+
+        internal static void SetFocusState(object target, object state, object value)
+        {
+        }
+
+        internal static int GetFocusState(object target, IntPtr nativePtr)
+        {
+            return 0;
+        }
+
+        internal static bool IsValidReason(int reason)
+        {
+            return true;
+        }
+
+        internal static void SetTakeFocusDelegate(object target, object handler, object value)
+        {
+        }
+
+        internal static void SetSetFocusDelegate(object target, object handler, object value)
+        {
+        }
+
+        internal static void InitializeDelegates()
+        {
+        }
+
+        internal static IntPtr GetFocusPointer(object target)
+        {
+            return IntPtr.Zero;
+        }
+
+        internal static IntPtr GetFocusHandle(object target)
+        {
+            return IntPtr.Zero;
+        }
+
+        internal static void SetFocusCallback(object target, IntPtr nativePtr, int index, IntPtr callback)
+        {
+        }
+
+        internal static object WrapDelegate(object target, object handler)
+        {
+            return null;
+        }
+
+        internal static void ReleaseObject(object target)
+        {
+        }
+
+        internal static object CombineDelegates(object first, object second)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using Chromium;
+using Chromium.Event;
+using BrowserHandlers;
+
+namespace Chromium.WebBrowser
+{
+    /// <summary>
+    /// Client given to ChromiumFX for one browser control. ChromiumFX asks a client for each
+    /// handler type through its Get…Handler events, and the private OnGet methods below take those
+    /// events' argument types, one per handler field.
+    /// </summary>
+    public class BrowserClient : CfxClient
+    {
+        /// <summary>
+        /// Owning control. It is internal, like the life-span and request handler fields, so other
+        /// classes in the assembly can read it.
+        /// </summary>
+        internal ChromiumWebBrowser browser;
+        internal LifeSpanHandler lifeSpanHandler;
+        /// <summary>
+        /// The life-span and request handlers use this program's own types. Every other handler
+        /// field is a plain ChromiumFX type and is private.
+        /// </summary>
+        internal gFAfSf5aMyM0XTko8Y.RequestHandler requestHandler;
+        private CfxContextMenuHandler contextMenuHandler;
+        private CfxLoadHandler loadHandler;
+        private CfxDisplayHandler displayHandler;
+        private CfxDownloadHandler downloadHandler;
+        private CfxDragHandler dragHandler;
+        private CfxDialogHandler dialogHandler;
+        private CfxFindHandler findHandler;
+        private CfxFocusHandler focusHandler;
+        private CfxGeolocationHandler geolocationHandler;
+        private CfxJsDialogHandler jsDialogHandler;
+        private CfxKeyboardHandler keyboardHandler;
+
+        /// <summary>
+        /// One client per ChromiumWebBrowser. The argument is the control this client serves.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal BrowserClient(ChromiumWebBrowser browser) { }
+
+        /// <summary>
+        /// There is one internal accessor per private handler field, and each returns that field's
+        /// type. This gives other code in the assembly a way to reach handlers that are otherwise
+        /// private.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxContextMenuHandler GetContextMenuHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxLoadHandler GetLoadHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxDisplayHandler GetDisplayHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxDownloadHandler GetDownloadHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxDragHandler GetDragHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxDialogHandler GetDialogHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxFindHandler GetFindHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxFocusHandler GetFocusHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxGeolocationHandler GetGeolocationHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxJsDialogHandler GetJsDialogHandler2() { return null; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        [System.Runtime.CompilerServices.SpecialName]
+        internal CfxKeyboardHandler GetKeyboardHandler2() { return null; }
+
+        /// <summary>
+        /// Each OnGet method takes the event arguments for exactly one handler type. Adding a
+        /// handler field means adding a matching accessor and OnGet method in the same pattern.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetLifeSpanHandler(object sender, CfxGetLifeSpanHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetRequestHandler(object sender, CfxGetRequestHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetContextMenuHandler(object sender, CfxGetContextMenuHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetLoadHandler(object sender, CfxGetLoadHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetDisplayHandler(object sender, CfxGetDisplayHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetDownloadHandler(object sender, CfxGetDownloadHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetDragHandler(object sender, CfxGetDragHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetDialogHandler(object sender, CfxGetDialogHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetFindHandler(object sender, CfxGetFindHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetFocusHandler(object sender, CfxGetFocusHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetGeolocationHandler(object sender, CfxGetGeolocationHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetJsDialogHandler(object sender, CfxGetJsDialogHandlerEventArgs e) { }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnGetKeyboardHandler(object sender, CfxGetKeyboardHandlerEventArgs e) { }
+    }
+}

@@ -1,0 +1,270 @@
+using System;
+using System.Drawing;
+using System.Timers;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Drawing.Imaging;
+using System.Drawing.Drawing2D;
+
+namespace SOLMEREN.Tools
+{
+    /// <summary>
+    /// 加载等待窗口
+    /// </summary>
+    public class Frm_Glass : Form
+    {
+        private System.ComponentModel.IContainer components;
+
+        /// <summary>
+        /// Hooks the main form's Move, Resize, FormClosed and VisibleChanged events so the overlay
+        /// follows it. The Disposed handler removes these four again, so a main form that outlives
+        /// the overlay no longer calls into it. The anonymous Activated handler is never removed.
+        /// </summary>
+        public Frm_Glass(Form main)
+        {
+            this.Main = main;
+            
+            Disposed += delegate
+            {
+                main.Move -= new EventHandler(Main_Move);
+                main.FormClosed -= Main_FormClosed;
+                main.Resize -= new EventHandler(Main_Resize);
+                main.VisibleChanged -= new EventHandler(Main_VisibleChanged);
+            };
+            
+            // Each time the main form is activated, the overlay is raised again so it stays above
+            // it.
+            main.Activated += delegate
+            {
+                base.BringToFront();
+            };
+            main.Move += new EventHandler(Main_Move);
+            main.FormClosed += Main_FormClosed;
+            main.Resize += new EventHandler(Main_Resize);
+            main.VisibleChanged += new EventHandler(Main_VisibleChanged);
+        }
+        public Form Main
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set;
+        }
+
+        /// <summary>
+        /// 创建扩展信息
+        /// </summary>
+        protected override CreateParams CreateParams
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                CreateParams createParams = base.CreateParams;
+                // The extended style bits are ORed onto the ones from base, so the styles Form
+                // already sets are kept.
+                createParams.ExStyle |= 128;
+                createParams.ExStyle |= 524288;
+                return createParams;
+            }
+        }
+        
+        /// <summary>
+        /// 设置无焦点信息
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SetNoFocus()
+        {
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Main_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // Pending messages are pumped before closing, so queued work from the closing main
+            // form is handled before the overlay goes away.
+            Application.DoEvents();            
+            this.Close();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Main_Resize(object sender, EventArgs e)
+        {
+            this.SetBits();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Main_Move(object sender, EventArgs e)
+        {
+            this.SetBits();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Main_VisibleChanged(object sender, EventArgs e)
+        {
+            if (base.Visible == false)
+            {
+                base.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// 设置窗体
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void SetBits()
+        {
+            // The capture and repositioning run only when Common.IsWindowsVista is false.
+            // Otherwise the overlay keeps its current bounds when the main form moves or resizes.
+            if (!Common.IsWindowsVista)
+            {
+                this.CaptureMain();
+            }
+        }
+
+        /// <summary>
+        /// 释放资源
+        /// </summary>
+        /// <param name="disposing"></param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            // Designer components are released only on an explicit Dispose, not from the finalizer
+            // path.
+            if (disposing && this.components != null)
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void CaptureMain()
+        {
+            // The main form is activated first so that it is in front when its screen area is
+            // copied.
+            this.Main.Activate();
+            // The bitmap has the main form's outer size. If a Graphics cannot be made for it, the
+            // overlay closes instead of following the form.
+            Bitmap bitmap = new Bitmap(this.Main.Width, this.Main.Height);
+            Graphics graphics;
+            try
+            {
+                graphics = Graphics.FromImage(bitmap);
+            }
+            catch (Exception)
+            {
+                base.Close();
+                return;
+            }
+            // Copies the screen pixels under the main form's bounds. The overlay is then moved and
+            // sized to exactly those bounds so it covers the form.
+            graphics.CopyFromScreen(this.Main.Location, new Point(0, 0), this.Main.Size);
+            base.Location = this.Main.Location;
+            base.Width = this.Main.Width;
+            base.Height = this.Main.Height;
+        }
+
+        public class CommonClass
+        {
+            public const int WS_SYSMENU = 524288;
+
+            public const int WS_MINIMIZEBOX = 131072;
+
+            [DllImport("user32.dll", EntryPoint = "GetWindowLong", CharSet = CharSet.Auto)]
+            private static extern int GetWindowLong(HandleRef hWnd, int nIndex);
+            [DllImport("user32.dll", EntryPoint = "SetWindowLong", CharSet = CharSet.Auto)]
+            private static extern IntPtr SetWindowLong(HandleRef hWnd, int nIndex, int dwNewLong);
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public static void SetTaskMenu(Form form)
+            {
+            }
+
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public CommonClass()
+            {
+            }
+        }
+        /// <summary>
+        /// 关于图片拉升操作
+        /// </summary>
+        public class ImageDrawRect
+        {
+            /// <summary>
+            /// 靠右对齐
+            /// </summary>
+            public static ContentAlignment anyRight;
+            /// <summary>
+            /// 靠上对齐
+            /// </summary>
+            public static ContentAlignment anyTop;
+            /// <summary>
+            /// 靠下对齐
+            /// </summary>
+            public static ContentAlignment anyBottom;
+            /// <summary>
+            /// 按中间对齐
+            /// </summary>
+            public static ContentAlignment anyCenter;
+            /// <summary>
+            /// 按中间对齐
+            /// </summary>
+            public static ContentAlignment anyMiddle;
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public static void DrawRect(Graphics g, Bitmap img, Rectangle r, Rectangle lr, int index, int Totalindex)
+            {
+
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public static void DrawRect(Graphics g, Bitmap img, Rectangle r, int index, int Totalindex)
+            {
+                //拉伸图片
+                int num = 432 / (img.Width / Totalindex);
+                //图片中心坐标
+                Rectangle lr = new Rectangle(index % num * (img.Width / Totalindex) + 10, index / num * (img.Height / Totalindex) + 10, img.Width / Totalindex - 20, img.Height / Totalindex - 20);
+                ImageDrawRect.DrawRect(g, img, r, lr, index, Totalindex);
+            }
+
+            /// <summary>
+            /// 横向对齐
+            /// </summary>
+            /// <param name="alignThis">要对齐的尺寸</param>
+            /// <param name="withinThis">对齐的区域</param>
+            /// <param name="align">对齐方式</param>
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public static Rectangle HAlignWithin(Size alignThis, Rectangle withinThis, ContentAlignment align)
+            {
+                return new Rectangle();
+            }
+
+            /// <summary>
+            /// 竖向对齐
+            /// </summary>
+            /// <param name="alignThis">要对齐的尺寸</param>
+            /// <param name="withinThis">对齐的区域</param>
+            /// <param name="align">对齐方式</param>
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public static Rectangle VAlignWithin(Size alignThis, Rectangle withinThis, ContentAlignment align)
+            {
+                return new Rectangle();
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            public ImageDrawRect()
+            {
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            static ImageDrawRect()
+            {
+                // Each any* value ORs together the three ContentAlignment members of one row or
+                // column. A single bitwise AND with an alignment then tells whether it lies in
+                // that row or column.
+                ImageDrawRect.anyRight = ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight;
+                ImageDrawRect.anyTop = ContentAlignment.TopLeft | ContentAlignment.TopCenter | ContentAlignment.TopRight;
+                ImageDrawRect.anyBottom = ContentAlignment.BottomLeft | ContentAlignment.BottomCenter | ContentAlignment.BottomRight;
+                ImageDrawRect.anyCenter = ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter;
+                ImageDrawRect.anyMiddle = ContentAlignment.MiddleLeft | ContentAlignment.MiddleCenter | ContentAlignment.MiddleRight;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace MireTix
+{
+    /// <summary>
+    /// Empty exception type. It carries only the base Exception behaviour.
+    /// </summary>
+    public class SbException : Exception
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace DalraRia
+{
+    /// <summary>
+    /// Locates one cell of the return form by sheet, row and column.
+    /// </summary>
+    public class CellPosition
+    {
+        public int Sheet { get; set; }
+        public int Row { get; set; }
+        public int Col { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using Newtonsoft.Json;
+using System;
+
+namespace DalraRia
+{
+    /// <summary>
+    /// A validation error bound to a form cell and deserialized from the service.
+    /// </summary>
+    public class Error
+    {
+        [JsonProperty("sheet")]
+        public int Sheet { get; set; }
+        [JsonProperty("row")]
+        public int Row { get; set; }
+        [JsonProperty("col")]
+        public int Col { get; set; }
+        [JsonProperty("type")]
+        public ErrorType Type { get; set; }
+        [JsonProperty("errorMsg")]
+        public string Message { get; set; }
+        /// <summary>
+        /// Excluded from JSON, so it must be filled in locally after deserializing.
+        /// </summary>
+        [JsonIgnore]
+        public string Index { get; set; }
+        /// <summary>
+        /// No JsonProperty, so these keep their own names in JSON.
+        /// </summary>
+        public string id { get; set; }
+        public string sbuuid { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace DalraRia
+{
+    /// <summary>
+    /// 错误信息类型
+    /// </summary>
+    public enum ErrorType
+    {
+        /// <summary>
+        /// 错误
+        /// </summary>
+        Error = 0,
+
+        /// <summary>
+        /// 警告
+        /// </summary>
+        Warn = 1
+    }
+}

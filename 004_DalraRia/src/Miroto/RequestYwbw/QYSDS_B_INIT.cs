@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+using JiangSu_Tools;
+
+namespace DalraRia.Miroto.RequestYwbw
+{
+    /// <summary>
+    /// 企业所得税B表-表单初始化
+    /// </summary>
+    [PackServiceidActionConfigItem("FW_DZSWJ_QYSDSYJD_B_CSH", "sb10413InitService")]
+    public class QYSDS_B_INIT:Sb_INIT
+    {
+    }
+}

@@ -1,0 +1,319 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using SOLMEREN.Tools;
+using System.Text.RegularExpressions;
+using System.Windows.Controls;
+using ChromiumBrowser;
+
+namespace DalraRia
+{
+    /// <summary>
+    /// SOA客户端
+    /// </summary>
+    public class SoaClient
+    {
+        /// <summary>
+        /// Never read by the shown request methods; SetHead only stores values here.
+        /// </summary>
+        private Dictionary<string, string> Heads = new Dictionary<string, string>();
+
+        private Dictionary<string, string> Cookies;
+
+        /// <summary>
+        /// One shared request object for every call, so method, URL, body and content type from one
+        /// call stay set until the next call overwrites them; concurrent calls would mix settings.
+        /// </summary>
+        private SOLMEREN.Tools.HttpSystemWebRequest http = new SOLMEREN.Tools.HttpSystemWebRequest();
+
+        private static SoaClient _instance;
+        private SoaClient()
+        {
+        }
+
+        public void SetHead(string name, string value)
+        {
+            Heads[name] = value;
+        }
+
+        /// <summary>
+        /// 获取实例
+        /// </summary>
+        /// <returns></returns>
+        public static SoaClient Get()
+        {
+            // Lazy singleton without locking; two threads calling at once can each create an
+            // instance.
+            if (_instance != null)
+            {
+                return _instance;
+            }
+            else
+            {
+                _instance = new SoaClient();
+            }
+            return _instance;
+        }
+        /// <summary>
+        /// Returns null when the gateway fails without a success value of "False", because that
+        /// path falls through to the final return.
+        /// </summary>
+        public JavaScriptObject Get(string url, bool sendHeaders = true)
+        {
+            http.SendHeaders = sendHeaders;
+            http.Method = "GET";
+            http.Url = url;
+            try
+            {
+                var data = http.Send();
+                var res = JsonConvert.DeserializeObject<JavaScriptObject>(data);
+                return res;
+            }
+            catch (WebException ex)//RESTFUL请求引发的异常信息
+            {
+                //发生异常，需要把接收到的数据转换成Dictionary类型的，转换失败，说明这次请求有问题，需要把这个问题传入报告给测试
+                Dictionary<string, object> resultData;
+
+                // ex.Response is null for failures with no HTTP reply (timeouts, DNS), so this
+                // line throws instead of reporting a gateway message.
+                using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
+                {
+                    try
+                    {
+                        string strReader = reader.ReadToEnd();
+
+                        resultData = JsonConvert.DeserializeObject<Dictionary<string, object>>(strReader);
+
+                        // A body without a "success" key makes the indexer throw
+                        // KeyNotFoundException, which the outer catch turns into a plain Exception
+                        // with that message.
+                        if (resultData["success"] != null)
+                        {
+                            // Compares against "False" because a JSON boolean boxed by Json.NET
+                            // prints with a capital first letter.
+                            if (resultData["success"].ToString() == "False")
+                            {
+                                if (resultData["message"].ToString() == null)
+                                {
+                                    throw new Exception("SOA网关没有返回任何提示信息");
+
+                                }
+                                else
+                                {
+                                    throw new Exception(resultData["message"].ToString());
+                                }
+                            }
+
+                        }
+                    }
+                    catch (Exception tx)
+                    {
+                        // Rewraps every failure, including the gateway message above, as a plain
+                        // Exception, so the original type and stack trace are lost.
+                        throw new Exception(tx.Message);
+                    }
+                }
+            }
+            return null;
+        }
+        /// <summary>
+        /// Raw body with no error handling; a WebException reaches the caller unchanged.
+        /// </summary>
+        public string GetJson(string url, bool sendHeaders = true)
+        {
+            http.SendHeaders = sendHeaders;
+            http.Method = "GET";
+            http.Url = url;
+            var data = http.Send();
+            return data;
+        }
+
+        /// <summary>
+        /// Error bodies are read and parsed like normal replies, so a gateway failure surfaces as
+        /// the message exception below rather than a WebException.
+        /// </summary>
+        public JavaScriptObject Post(string url, object data, bool sendHeaders = true)
+        {
+            http.SendHeaders = sendHeaders;
+            http.ContentType = "application/json";
+            http.Method = "POST";
+            http.Url = url;
+            // ContentType and PostData stay on the shared request, so a later GET or DELETE still
+            // carries them.
+            http.PostData = JsonConvert.SerializeObject(data);
+            var _data = "";
+            try
+            {
+                _data = http.Send();
+            }
+            catch (WebException ex)
+            {
+                using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
+                {
+                    string strReader = reader.ReadToEnd();
+                    _data = strReader;
+                }
+            }
+
+            var res = JsonConvert.DeserializeObject<JavaScriptObject>(_data);
+            if (res != null)
+            {
+                // Equals(false) only matches a JSON boolean; a string "false" or a missing key
+                // does not count as failure, and a missing key throws instead.
+                if (res["success"].Equals(false))
+                {
+                    throw new Exception(res["message"].ToString());
+                }
+            }
+            return res;
+        }
+        public JavaScriptObject Patch(string url, object data, bool sendHeaders = true)
+        {
+            // Same flow as Post: HTTP errors are parsed as JSON and a false success becomes an
+            // exception.
+            http.SendHeaders = sendHeaders;
+            http.ContentType = "application/json";
+            http.Method = "PATCH";
+            http.Url = url;
+            http.PostData = JsonConvert.SerializeObject(data);
+            string _data;
+            try
+            {
+                _data = http.Send();
+            }
+            catch (WebException ex)
+            {
+                using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
+                {
+                    string strReader = reader.ReadToEnd();
+                    _data = strReader;
+                }
+            }
+
+            var res = JsonConvert.DeserializeObject<JavaScriptObject>(_data);
+            if (res != null)
+            {
+                if (res["success"].Equals(false))
+                {
+                    throw new Exception(res["message"].ToString());
+                }
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// Sends no body of its own, but PostData left from an earlier POST, PUT or PATCH stays on
+        /// the shared request.
+        /// </summary>
+        public JavaScriptObject Delete(string url, bool sendHeaders = true)
+        {
+            http.SendHeaders = sendHeaders;
+            http.Method = "DELETE";
+            http.Url = url;
+            string _data;
+            try
+            {
+                _data = http.Send();
+            }
+            catch (WebException ex)
+            {
+                using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
+                {
+                    string strReader = reader.ReadToEnd();
+                    _data = strReader;
+                }
+            }
+
+            var res = JsonConvert.DeserializeObject<JavaScriptObject>(_data);
+            if (res != null)
+            {
+                if (res["success"].Equals(false))
+                {
+                    throw new Exception(res["message"].ToString());
+                }
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// Single sign-on in two steps: post the credentials using the saas token, then validate
+        /// the session using the sso token. It always returns true, whatever either reply says.
+        /// </summary>
+        private bool Login()
+        {
+            //获取xsc――token
+            string saasToken = EHelper.GetBrowserCookies("https://etax.example/bfc-client-saas", "xsc-token");
+            string ssoToken = EHelper.GetBrowserCookies("https://etax.example/sso-server", "xsc-token");
+
+            //login：SSO登录
+            HttpClient httpclient1 = new HttpClient();
+            var Name = Tools.CfgHelper.GetAppConfig("User", "name");
+            var Password = Tools.CfgHelper.GetAppConfig("User", "pwd");
+            HashSet<String> headers = new HashSet<String>();
+            headers.Add("xsc-token:"+ saasToken);
+            httpclient1.SetHeaders(headers);
+            httpclient1.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
+            // Credentials are joined into the form without URL-encoding, so '&' or '=' in the name
+            // or password breaks the fields.
+            string mobiletoken = httpclient1.HttpPostUrlEncoded("https://etax.example/sso-server/api/bfc/user/login", "account=" + Name + "&password=" + Password + "&accountType=null");
+            // Takes the first "token":"..." value from the raw reply text rather than parsing the
+            // JSON; an empty match skips storing the SESSION cookie.
+            Regex dob = new Regex(@"(?<=token"":"").+?(?="")");
+            string mobiletoken1 = dob.Match(mobiletoken).Value;
+            if (mobiletoken1 != "")
+            {
+				WindowHelper.DeserializeCookie("SESSION", mobiletoken1, "https://etax.example/bfc-sso-client-saas/token/validate");
+			}
+            //session，确认登录
+            HttpClient httpclient2 = new HttpClient();
+            // This GET comes before the headers below are set, so it goes out without them.
+            httpclient2.HttpGetAllResponseText("https://etax.example/bfc-sso-client-saas/token/validate");
+            HashSet<String> headers2 = new HashSet<String>();
+            headers2.Add("Host:app.example");
+            headers2.Add("xsc-token:" + ssoToken);
+            httpclient2.SetHeaders(headers2);
+            httpclient2.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
+            // Uses the SESSION cookie read back from the browser for the sso-server address, not
+            // the token parsed above.
+            string validateResult = httpclient2.HttpPostUrlEncoded("https://etax.example/bfc-sso-client-saas/token/validate", "token=" + EHelper.GetBrowserCookies("https://etax.example/sso-server", "SESSION") + "");
+
+            return true;
+        }
+        /// <summary>
+        /// Same flow as Post with method PUT.
+        /// </summary>
+        public JavaScriptObject Put(string url, object data, bool sendHeaders = true)
+        {
+            http.SendHeaders = sendHeaders;
+            http.ContentType = "application/json";
+            http.Method = "PUT";
+            http.Url = url;
+            http.PostData = JsonConvert.SerializeObject(data);
+            var _data = "";
+            try
+            {
+                _data = http.Send();
+            }
+            catch (WebException ex)
+            {
+                using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
+                {
+                    string strReader = reader.ReadToEnd();
+                    _data = strReader;
+                }
+            }
+
+            var res = JsonConvert.DeserializeObject<JavaScriptObject>(_data);
+            if (res != null)
+            {
+                if (res["success"].Equals(false))
+                {
+                    throw new Exception(res["message"].ToString());
+                }
+            }
+            return res;
+        }
+    }
+}

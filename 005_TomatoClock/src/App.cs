@@ -1,0 +1,124 @@
+using SOLMEREN.Tools;
+using System;
+using System.Text;
+using System.Windows;
+using System.Windows.Forms;
+
+namespace TomatoClock {
+    public class App : System.Windows.Application {
+
+        private bool _contentLoaded;
+
+        protected override void OnStartup(StartupEventArgs e) {
+            try {
+                if (e.Args.Length < 1) {
+                    System.Windows.Application.Current.Shutdown();
+                }
+
+                CheckAdmin(e);
+
+
+                if (!Sing(e)) {
+                    System.Windows.Application.Current.Shutdown();
+                    return;
+                }
+            }
+            catch (Exception ex) {
+
+                SOLMEREN.Tools.Log.Write(ex);
+            }
+
+            Vars.UserId = e.Args.Length > 1 ? e.Args[0] : "00000000000000000000000000000000";
+
+            if (e.Args.Length > 1) {
+                SOLMEREN.Tools.Log.Write("浏览器传参" + e.Args[0]);
+            }
+
+
+            DispatcherUnhandledException += Current_DispatcherUnhandledException;
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+            base.OnStartup(e);
+        }
+
+        static void CheckAdmin(StartupEventArgs e) {
+            if (!Funs.UseAdmin(e.Args, System.Windows.Forms.Application.ExecutablePath)) {
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
+            }
+
+
+
+        }
+
+        public static IntPtr HasWindows(string WindowTitle) {
+            IntPtr ParenthWnd = new IntPtr(0);
+            IntPtr et = new IntPtr(0);
+            ParenthWnd = Win32.GetDesktopWindow();
+            et = Win32.GetWindow(ParenthWnd, GetWindowCmd.CHILD);
+            while (et != IntPtr.Zero) {
+                et = Win32.GetWindow(et, GetWindowCmd.HWNDNEXT);
+                StringBuilder Title = new StringBuilder(1000);
+                // 第2个参数是标题，也就是窗体上面写的字 
+                Win32.GetWindowText(et, Title, 1000);
+                // 判断当前窗体是不是等于我们写的字 
+                if (Title.ToString().Trim() == WindowTitle) {
+                    return et;
+                }
+            }
+
+            return IntPtr.Zero;
+        }
+
+        private static bool Sing(StartupEventArgs e) {
+            IntPtr Handle = HasWindows("小艾番茄时钟");
+            if (Handle != IntPtr.Zero) {
+                Win32.ShowWindowAsync(Handle, 1);
+                Win32.SetForegroundWindow(Handle);
+                return false;
+            }
+
+            return true;
+        }
+
+
+
+
+        private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e) {
+            Log.Write(e);
+        }
+
+        private void Current_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e) {
+            e.Handled = true;
+            Log.Write(e);
+        }
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
+
+            System.Uri resourceLocater = new System.Uri("/TomatoClock;component/app.xaml", System.UriKind.Relative);
+
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+        }
+
+        /// <summary>
+        /// Application Entry Point.
+        /// </summary>
+        [System.STAThreadAttribute()]
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public static void Main() {
+            TomatoClock.App app = new TomatoClock.App();
+            app.InitializeComponent();
+            app.Run();
+        }
+    }
+
+}

@@ -1,0 +1,125 @@
+using HandyControl.Controls;
+using Newtonsoft.Json;
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Threading;
+using TaxBrowser.Domains;
+using Chromium.Remote.Event;
+
+namespace TaxBrowser.Domains
+{
+    /// <summary>
+    /// Abstract with only static members, so it is used through the type and never created.
+    /// </summary>
+    public abstract class Utils
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetCefArg(CfrV8HandlerExecuteEventArgs e , int i )
+        {
+            // As written this always returns null for any arguments and index.
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void openKfQQ(PageKind t)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetInstallPath(params string[] ids)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void UITask<T>(Func<T> task, Action<T> uiAction)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void UITask(Action task , Action uiAction)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void UIDelay(Action uiAction , int delayTime = 300)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DispatcherOperation UIBeginInvoke(Action action)
+        {
+            // As written this returns null, so callers get no DispatcherOperation to wait on.
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void UIInvoke(Action action)
+        {
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DispatcherOperation UIBeginInvoke<T>(Action<T> action, T t)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void UIInvoke<T>(Action<T> action, T t)
+        {
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DispatcherOperation UIBeginInvoke<T, T1>(Action<T, T1> action, T t, T1 t1)
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void UIInvoke<T, T1>(Action<T, T1> action, T t, T1 t1)
+        {
+        }       
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Task<T>(Action<T> action , T data)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Task(Action action)
+        {
+
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static T GetJsonValue<T>(dynamic data , params string[] paths)
+        {
+
+            return default(T);
+        }
+
+        public enum PageKind
+        {
+            Page0,
+            Page1,
+            Page2,
+            Page3,
+            Page4,
+            Page5,
+            Page6,
+            Page7,
+        }
+    }
+    /// <summary>
+    /// Abstract with only static members; as written both methods return null.
+    /// </summary>
+    public abstract class ComputerInfo
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string SystemInfo()
+        {
+            return null;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetInfo()
+        {
+            return null;
+        }
+    }
+}
