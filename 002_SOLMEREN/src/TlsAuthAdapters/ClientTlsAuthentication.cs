@@ -7,7 +7,7 @@ namespace TlsAuthAdapters
     internal class ClientTlsAuthentication : TlsAuthentication
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public TlsCredentials GetClientCredentials(CertificateRequest certificateRequest)
+        public TlsCredentials GetClientCredentials(Org.BouncyCastle.Crypto.Tls.CertificateRequest certificateRequest)
         {
             return null;
         }

@@ -14,6 +14,8 @@ using System.Net.NetworkInformation;
 using System.Text.RegularExpressions;
 
 using LitJson;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 
 
 namespace Tools

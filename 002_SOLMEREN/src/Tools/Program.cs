@@ -15,7 +15,6 @@ using LitJson;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using System.Data.SQLite;
-using SevenZip;
 using Org.BouncyCastle.Crypto.Digests;
 using Org.BouncyCastle.Crypto.Engines;
 using Org.BouncyCastle.Crypto.Parameters;

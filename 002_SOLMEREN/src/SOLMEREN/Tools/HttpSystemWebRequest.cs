@@ -12,6 +12,51 @@ namespace SOLMEREN.Tools
 {
     public class HttpSystemWebRequest : IHttp
     {
+        public string Url { get; set; }
+
+        public string Method { get; set; } = "GET";
+
+        public string ContentType { get; set; }
+
+        /// <summary>
+        /// Body text of Send; it is not sent with GET.
+        /// </summary>
+        public string PostData { get; set; }
+
+        /// <summary>
+        /// Whether Send adds Headers to the request.
+        /// </summary>
+        public bool SendHeaders { get; set; } = true;
+
+        public Dictionary<string, string> Headers { get; set; } = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Sends Method to Url with the properties above and returns the reply body. As with the
+        /// verb API, an error status throws WebException.
+        /// </summary>
+        public string Send()
+        {
+            HttpWebRequest httpWebRequest = this.CreateRequest(this.Url, this.Method, this.SendHeaders ? this.Headers : null);
+            if (this.ContentType != null)
+            {
+                httpWebRequest.ContentType = this.ContentType;
+            }
+            if (this.PostData != null && this.Method != "GET")
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(this.PostData);
+                httpWebRequest.ContentLength = (long)bytes.Length;
+                using (Stream requestStream = httpWebRequest.GetRequestStream())
+                {
+                    requestStream.Write(bytes, 0, bytes.Length);
+                }
+            }
+            using (WebResponse response = httpWebRequest.GetResponse())
+            using (StreamReader streamReader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return streamReader.ReadToEnd();
+            }
+        }
+
         public string Get(string url, Dictionary<string, string> heads = null)
         {
             string text;

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using LitJson;
+using Newtonsoft.Json;
 
 namespace SOLMEREN.Tools
 {
@@ -19,14 +19,15 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T Parse<T>(string json) where T : class
         {
-            // LitJson does this mapping, while the HTTP client's JSON helpers use Newtonsoft.
-            return JsonMapper.ToObject<T>(json);
+            // Newtonsoft maps nested objects and arrays, as JavaScriptObject and JavaScriptArray
+            // where T asks for them.
+            return JavaScriptConvert.DeserializeObject<T>(json);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToJSON(Object data)
         {
-            return null;
+            return JavaScriptConvert.SerializeObject(data);
         }
     }
 }

@@ -14,7 +14,8 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetLogDir()
         {
-            return null;
+            // SolmerenTextListener adds the Logs folder below this one.
+            return System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
         }
 
         static Log()
@@ -26,7 +27,7 @@ namespace SOLMEREN.Tools
                 Trace.AutoFlush = true;
                 Trace.Listeners.Remove("LogDir");
                 // The expression null ?? GetLogDir() always evaluates GetLogDir().
-                Trace.Listeners.Add(new TextWriterTraceListener(LogDir = null ?? GetLogDir()));
+                Trace.Listeners.Add(new SolmerenTextListener(LogDir = null ?? GetLogDir()) { Name = "LogDir" });
             }
             catch
             {
@@ -41,6 +42,7 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Info(string msg, params string[] args)
         {
+            Trace.WriteLine(args.Length == 0 ? msg : string.Format(msg, args), "Info");
         }
 
         /// <summary>
@@ -49,6 +51,7 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Warning(string msg, params string[] args)
         {
+            Trace.WriteLine(args.Length == 0 ? msg : string.Format(msg, args), "Warning");
         }
 
         /// <summary>
@@ -57,11 +60,13 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Error(string msg, params string[] args)
         {
+            Trace.WriteLine(args.Length == 0 ? msg : string.Format(msg, args), "Error");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Write(object o)
         {
+            Trace.WriteLine(o);
         }
     }
 }
