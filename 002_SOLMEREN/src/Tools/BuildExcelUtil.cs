@@ -39,21 +39,14 @@ namespace Tools
             string name = "sheetName";
 
             // Layout of the JSON: sheetInfo holds sheet-wide settings, and headData and data are
-            // lists of cells. Each cell has content, an hbh key and a style string.
-            content = "{\"sheetInfo\":{\"hbh\":\"A0001\",\"sheetName\":\"" + name +
-                "\",\"columnNumber\":\"4\",\"columnWidth\":\"40,30,30,10\",\"isFullRow\":\"true\",\"isFullLine\":\"true\",\"headHeight\":\"40\",\"columnName\":\"12,23,234,4\",\"defaultStyle\":\"\"},\"headData\":[{\"content\":\"示例公司任务下达名单\",\"hbh\":\"A0001\",\"style\":\"fontSize:18;align:left\"},"
-                + "{\"content\":\"ID:82276\",\"hbh\":\"B0001\",\"style\":\"fontSize:12;align:right\"},"
-                + "{\"content\":\"紧急情况:CP和一体机不兼容\",\"hbh\":\"C0001\",\"style\":\"fontSize:12;align:left\"},"
-                + "{\"content\":\"时间：2014.05.06 18：20\",\"hbh\":\"D0001\",\"style\":\"fontSize:11,color:#FF0000;align:right\"}"
-                + "],\"data\":[{\"content\":\"1\",\"hbh\":\"A0001\",\"style\":\"fontSize:12,backgroundColor:#AA11CF;align:center\"},"
-                + "{\"content\":\"-\",\"hbh\":\"B0001\",\"style\":\"fontSize:12;align:center\"},"
-                + "{\"content\":\"-\",\"hbh\":\"C0001\",\"style\":\"fontSize:12;align:center\"},{\"content\":\"-\",\"hbh\":\"-\",\"hbh\":\"D0001\",\"style\":\"fontSize:11,color:#FF0000;align:center\"}],\"foodInfo\":[\"12\",\"50\",\"50\",\"20\"]}";
-
+            // lists of cells. Each cell has content, an hbh key such as "B0001" (column B, row 1)
+            // and a style string.
             // LitJson throws on malformed JSON, so a bad content string fails here before any
             // workbook is built.
             JsonData json = JsonMapper.ToObject(content);
 
             HSSFWorkbook hssfworkbook = new HSSFWorkbook();
+            ISheet sheet = hssfworkbook.CreateSheet(json["sheetInfo"]["sheetName"].ToString());
 
             // Header style: centred both ways, light orange solid fill, with a bold 24-point font.
             HSSFCellStyle menuStyle = (HSSFCellStyle)hssfworkbook.CreateCellStyle();
@@ -89,6 +82,17 @@ namespace Tools
                 // "fontSize:12" and "align:right". A ',' inside a part, as in
                 // "fontSize:11,color:#FF0000", stays within that one part.
                 string[] sNewStyle = head["style"].ToString().Split(';');
+                writeCell(sheet, sid, scontent, menuStyle);
+            }
+            for (int i = 0; i < json["data"].Count; i++)
+            {
+                JsonData cellData = json["data"][i];
+                writeCell(sheet, cellData["hbh"].ToString(), cellData["content"].ToString(), null);
+            }
+            string[] widths = json["sheetInfo"]["columnWidth"].ToString().Split(',');
+            for (int i = 0; i < widths.Length; i++)
+            {
+                sheet.SetColumnWidth(i, int.Parse(widths[i]) * 256);
             }
             //表格信息
           
@@ -100,6 +104,18 @@ namespace Tools
             hssfworkbook.Write(_out);
        
         }
+        private static void writeCell(ISheet sheet, string hbh, string content, ICellStyle style)
+        {
+            CellReference at = new CellReference(hbh);
+            IRow row = sheet.GetRow(at.Row) ?? sheet.CreateRow(at.Row);
+            ICell cell = row.GetCell(at.Col) ?? row.CreateCell(at.Col);
+            cell.SetCellValue(content);
+            if (style != null)
+            {
+                cell.CellStyle = style;
+            }
+        }
+
         private void writeGridData(
                 HSSFWorkbook workbook, Dictionary<string, IFont> fontMap
                 , Dictionary<string, ICellStyle> styleMap
@@ -276,6 +292,7 @@ namespace Tools
 
             #region 初始化表格（表格题头行高，标题行宽，footer行高度，设置单元格内容居中）
             IRow titleRow = sheet.CreateRow(0);
+            titleRow.CreateCell(0).SetCellValue(titleName);
 
             //给头部统计行单元格设置格式
             if (dataList.Length > 0)
@@ -351,8 +368,8 @@ namespace Tools
                 }
                 #endregion
 
-            // FileMode.Create overwrites any existing "1.xls" in the current working directory.
-            using (FileStream file = new FileStream("1.xls", FileMode.Create))
+            // FileMode.Create overwrites any existing file of that name.
+            using (FileStream file = new FileStream(fileName + ".xls", FileMode.Create))
             {
                 hssfworkbook.Write(file);
             }

@@ -23,6 +23,13 @@ namespace SOLMEREN.Tools
         public Frm_Glass(Form main)
         {
             this.Main = main;
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.ShowInTaskbar = false;
+            // Once shown, the overlay takes the main form's bounds and picture.
+            this.Shown += delegate
+            {
+                this.SetBits();
+            };
             
             Disposed += delegate
             {
@@ -155,9 +162,11 @@ namespace SOLMEREN.Tools
                 base.Close();
                 return;
             }
-            // Copies the screen pixels under the main form's bounds. The overlay is then moved and
-            // sized to exactly those bounds so it covers the form.
+            // Copies the screen pixels under the main form's bounds as the overlay's picture. The
+            // overlay is then moved and sized to exactly those bounds so it covers the form.
             graphics.CopyFromScreen(this.Main.Location, new Point(0, 0), this.Main.Size);
+            graphics.Dispose();
+            base.BackgroundImage = bitmap;
             base.Location = this.Main.Location;
             base.Width = this.Main.Width;
             base.Height = this.Main.Height;
@@ -176,6 +185,10 @@ namespace SOLMEREN.Tools
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public static void SetTaskMenu(Form form)
             {
+                // GWL_STYLE: adds the system menu and minimize box, so the borderless form keeps
+                // its task bar menu.
+                HandleRef handle = new HandleRef(form, form.Handle);
+                SetWindowLong(handle, -16, GetWindowLong(handle, -16) | WS_SYSMENU | WS_MINIMIZEBOX);
             }
 
 
@@ -213,7 +226,9 @@ namespace SOLMEREN.Tools
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public static void DrawRect(Graphics g, Bitmap img, Rectangle r, Rectangle lr, int index, int Totalindex)
             {
-
+                // Draws the part lr of img (the frame index picked by the overload below),
+                // stretched into r.
+                g.DrawImage(img, r, lr, GraphicsUnit.Pixel);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -235,7 +250,12 @@ namespace SOLMEREN.Tools
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public static Rectangle HAlignWithin(Size alignThis, Rectangle withinThis, ContentAlignment align)
             {
-                return new Rectangle();
+                if ((align & anyRight) != 0)
+                    withinThis.X += withinThis.Width - alignThis.Width;
+                else if ((align & anyCenter) != 0)
+                    withinThis.X += (withinThis.Width - alignThis.Width + 1) / 2;
+                withinThis.Width = alignThis.Width;
+                return withinThis;
             }
 
             /// <summary>
@@ -247,7 +267,12 @@ namespace SOLMEREN.Tools
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public static Rectangle VAlignWithin(Size alignThis, Rectangle withinThis, ContentAlignment align)
             {
-                return new Rectangle();
+                if ((align & anyBottom) != 0)
+                    withinThis.Y += withinThis.Height - alignThis.Height;
+                else if ((align & anyMiddle) != 0)
+                    withinThis.Y += (withinThis.Height - alignThis.Height + 1) / 2;
+                withinThis.Height = alignThis.Height;
+                return withinThis;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public ImageDrawRect()

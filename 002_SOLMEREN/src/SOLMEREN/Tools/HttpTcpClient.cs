@@ -30,60 +30,173 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Get(string url, Dictionary<string, string> heads = null)
         {
-            return null;
+            return Process_b("GET", url, null, heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Delete(string url, Dictionary<string, string> heads = null)
         {
-            return null;
+            return Process_b("DELETE", url, null, heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JavaScriptObject DeleteJSON(string url, Dictionary<string, string> heads = null)
         {
-            return null;
+            return JavaScriptConvert.DeserializeObject(Delete(url, heads)) as JavaScriptObject;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Dictionary<string, string> DefaultHeaders(Dictionary<string, string> heads)
         {
-            return null;
+            // The caller's entries win; each request is sent on its own connection.
+            var all = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+            {
+                {"Accept", "*/*"},
+                {"Accept-Encoding", "gzip"},
+                {"Connection", "close"}
+            };
+            if (heads != null)
+            {
+                foreach (var head in heads)
+                    all[head.Key] = head.Value;
+            }
+            return all;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Process_a(string url, ref string hostname, ref int port)
         {
+            Uri uri = new Uri(url);
+            hostname = uri.Host;
+            port = uri.Port;
         }
+        /// <summary>
+        /// Sends one request on a new socket, over TLS (MyTlsClient, which checks the server's
+        /// chain) for https, and returns the reply body.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string Process_b(string verb, string url, byte[] data, Dictionary<string, string> heads)
         {
-            return null;
+            string hostname = null;
+            int port = 0;
+            Process_a(url, ref hostname, ref port);
+            Uri uri = new Uri(url);
+            heads = DefaultHeaders(heads);
+            byte[] request = Encoding.UTF8.GetBytes(BuildRequest(verb, url, data, ref heads, uri).ToString());
+            using (TcpClient client = new TcpClient(hostname, port))
+            {
+                client.ReceiveTimeout = client.SendTimeout = 10000;
+                Stream stream = client.GetStream();
+                TlsClientProtocol tls = null;
+                if (uri.Scheme == Uri.UriSchemeHttps)
+                {
+                    tls = new TlsClientProtocol(stream, new Org.BouncyCastle.Security.SecureRandom());
+                    tls.Connect(new MyTlsClient());
+                    stream = tls.Stream;
+                }
+                try
+                {
+                    stream.Write(request, 0, request.Length);
+                    if (data != null)
+                        WriteStream(data, stream);
+                    stream.Flush();
+                    return DrainStream(stream);
+                }
+                finally
+                {
+                    if (tls != null)
+                        tls.Close();
+                }
+            }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Copy(object source, object destination)
         {
+            ((Stream)source).CopyTo((Stream)destination);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Stream responseStream(object source, bool compressed)
         {
-            return null;
+            return compressed ? new System.IO.Compression.GZipStream((Stream)source, System.IO.Compression.CompressionMode.Decompress) : (Stream)source;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private StringBuilder BuildRequest(string verb, string url, byte[] data, ref Dictionary<string, string> heads, Uri uri)
         {
-            return null;
+            heads["Host"] = uri.IsDefaultPort ? uri.Host : uri.Host + ":" + uri.Port;
+            if (data != null)
+                heads["Content-Length"] = data.Length.ToString();
+            StringBuilder request = new StringBuilder();
+            request.Append(verb).Append(' ').Append(uri.PathAndQuery).Append(" HTTP/1.1\r\n");
+            foreach (var head in heads)
+                request.Append(head.Key).Append(": ").Append(head.Value).Append("\r\n");
+            return request.Append("\r\n");
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void WriteStream(object source, object destination)
         {
+            byte[] data = (byte[])source;
+            ((Stream)destination).Write(data, 0, data.Length);
         }
+        /// <summary>
+        /// Reads the reply to the end of the connection: status line, headers, then the body,
+        /// de-chunked and unzipped as the headers say. A status of 400 or more throws.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string DrainStream(Stream stream)
         {
-            return null;
+            MemoryStream all = new MemoryStream();
+            try
+            {
+                Copy(stream, all);
+            }
+            catch (TlsNoCloseNotifyException)
+            {
+                // The server closed the connection without a close_notify; what came is kept.
+            }
+            byte[] bytes = all.ToArray();
+            int end = 0;
+            while (end + 3 < bytes.Length && !(bytes[end] == '\r' && bytes[end + 1] == '\n' && bytes[end + 2] == '\r' && bytes[end + 3] == '\n'))
+                end++;
+            string[] lines = Encoding.ASCII.GetString(bytes, 0, end).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            var replyHeads = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 1; i < lines.Length; i++)
+            {
+                int colon = lines[i].IndexOf(':');
+                if (colon > 0)
+                    replyHeads[lines[i].Substring(0, colon).Trim()] = lines[i].Substring(colon + 1).Trim();
+            }
+            MemoryStream body = new MemoryStream();
+            int at = Math.Min(end + 4, bytes.Length);
+            if (replyHeads.TryGetValue("Transfer-Encoding", out var encoding) && encoding.Contains("chunked"))
+            {
+                while (true)
+                {
+                    int lineEnd = at;
+                    while (bytes[lineEnd] != '\r')
+                        lineEnd++;
+                    int size = Convert.ToInt32(Encoding.ASCII.GetString(bytes, at, lineEnd - at).Split(';')[0].Trim(), 16);
+                    if (size == 0)
+                        break;
+                    body.Write(bytes, lineEnd + 2, size);
+                    at = lineEnd + 2 + size + 2;
+                }
+            }
+            else
+            {
+                int length = replyHeads.TryGetValue("Content-Length", out var len) ? int.Parse(len) : bytes.Length - at;
+                body.Write(bytes, at, length);
+            }
+            body.Position = 0;
+            bool compressed = replyHeads.TryGetValue("Content-Encoding", out var zip) && zip.Contains("gzip");
+            string text;
+            using (StreamReader reader = new StreamReader(responseStream(body, compressed), Encoding.UTF8))
+                text = reader.ReadToEnd();
+            string[] status = lines[0].Split(' ');
+            if (status.Length < 2 || int.Parse(status[1]) >= 400)
+                throw new System.Net.WebException(lines[0] + "\r\n" + text);
+            return text;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JavaScriptObject GetJSON(string url, Dictionary<string, string> heads = null)
         {
-            return null;
+            return JavaScriptConvert.DeserializeObject(Get(url, heads)) as JavaScriptObject;
         }
 
         /// <summary>
@@ -93,17 +206,19 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Post(string url, string data, Dictionary<string, string> heads = null)
         {
-            return null;
+            return Post(url, Encoding.UTF8.GetBytes(data), heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JavaScriptObject PostJSON(string url, string data, Dictionary<string, string> heads = null)
         {
-            return null;
+            heads = new Dictionary<string, string>(heads ?? new Dictionary<string, string>()) { ["Content-Type"] = "application/json;charset=UTF-8" };
+            return (JavaScriptObject)JavaScriptConvert.DeserializeObject(Post(url, data, heads));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JavaScriptObject PutJSON(string url, string data, Dictionary<string, string> heads = null)
         {
-            return null;
+            heads = new Dictionary<string, string>(heads ?? new Dictionary<string, string>()) { ["Content-Type"] = "application/json;charset=UTF-8" };
+            return (JavaScriptObject)JavaScriptConvert.DeserializeObject(Put(url, Encoding.UTF8.GetBytes(data), heads));
         }
         /// <summary>
         /// Put takes only raw bytes. The string form is PutJSON.
@@ -111,12 +226,12 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Put(string url, byte[] data, Dictionary<string, string> heads = null)
         {
-            return null;
+            return Process_b("PUT", url, data, heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Post(string url, byte[] data, Dictionary<string, string> heads = null)
         {
-            return null;
+            return Process_b("POST", url, data, heads);
         }
     }
 }
