@@ -5,9 +5,7 @@ using System.Windows;
 using System.Windows.Forms;
 
 namespace TomatoClock {
-    public class App : System.Windows.Application {
-
-        private bool _contentLoaded;
+    public partial class App : System.Windows.Application {
 
         protected override void OnStartup(StartupEventArgs e) {
             try {
@@ -89,35 +87,6 @@ namespace TomatoClock {
         private void Current_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e) {
             e.Handled = true;
             Log.Write(e);
-        }
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
-
-            System.Uri resourceLocater = new System.Uri("/TomatoClock;component/app.xaml", System.UriKind.Relative);
-
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        /// <summary>
-        /// Application Entry Point.
-        /// </summary>
-        [System.STAThreadAttribute()]
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public static void Main() {
-            TomatoClock.App app = new TomatoClock.App();
-            app.InitializeComponent();
-            app.Run();
         }
     }
 

@@ -1,4 +1,5 @@
 using SOLMEREN.Tools;
+using HandyControl.Controls;
 using System;
 using System.Collections.Generic;
 using System.Data;

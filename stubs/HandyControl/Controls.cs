@@ -1,0 +1,114 @@
+// Stand-in for the HandyControl library, which no registry here serves: only the types and
+// members the parts use, each doing its plain work with WPF's own controls.
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using HandyControl.Data;
+
+[assembly: XmlnsDefinition("https://handyorg.github.io/handycontrol", "HandyControl.Controls")]
+
+namespace HandyControl.Data
+{
+    public class FunctionEventArgs<T> : RoutedEventArgs
+    {
+        public FunctionEventArgs(T info)
+        {
+            Info = info;
+        }
+
+        public T Info { get; set; }
+    }
+}
+
+namespace HandyControl.Controls
+{
+    /// <summary>A window (the real one blurs what lies behind it).</summary>
+    public class BlurWindow : Window
+    {
+    }
+
+    /// <summary>A panel that lays every child over the whole of its area.</summary>
+    public class SimplePanel : Panel
+    {
+        protected override Size MeasureOverride(Size constraint)
+        {
+            var size = new Size();
+            foreach (UIElement child in InternalChildren)
+            {
+                child.Measure(constraint);
+                size.Width = Math.Max(size.Width, child.DesiredSize.Width);
+                size.Height = Math.Max(size.Height, child.DesiredSize.Height);
+            }
+            return size;
+        }
+
+        protected override Size ArrangeOverride(Size arrangeSize)
+        {
+            foreach (UIElement child in InternalChildren)
+                child.Arrange(new Rect(arrangeSize));
+            return arrangeSize;
+        }
+    }
+
+    /// <summary>Shows content in a small topmost window at the bottom right of the screen.</summary>
+    public class Sprite : Window
+    {
+        public static Sprite Show(object content)
+        {
+            var sprite = new Sprite
+            {
+                Content = content,
+                WindowStyle = WindowStyle.None,
+                ResizeMode = ResizeMode.NoResize,
+                ShowInTaskbar = false,
+                Topmost = true,
+                SizeToContent = SizeToContent.WidthAndHeight,
+            };
+            // The content is handed back when the window closes, so it can be shown again.
+            sprite.Closed += (s, e) => sprite.Content = null;
+            sprite.Loaded += (s, e) =>
+            {
+                sprite.Left = SystemParameters.WorkArea.Right - sprite.ActualWidth;
+                sprite.Top = SystemParameters.WorkArea.Bottom - sprite.ActualHeight;
+            };
+            sprite.Show();
+            return sprite;
+        }
+    }
+
+    /// <summary>A text box that keeps a date and time and shows it in DateTimeFormat.</summary>
+    public class DateTimePicker : TextBox
+    {
+        private DateTime? selectedDateTime;
+        private bool settingText;
+
+        public string DateTimeFormat { get; set; } = "yyyy-MM-dd HH:mm:ss";
+
+        public event EventHandler<FunctionEventArgs<DateTime?>> SelectedDateTimeChanged;
+
+        public DateTime? SelectedDateTime
+        {
+            get { return selectedDateTime; }
+            set
+            {
+                if (selectedDateTime == value)
+                    return;
+                selectedDateTime = value;
+                settingText = true;
+                Text = value.HasValue ? value.Value.ToString(DateTimeFormat, CultureInfo.InvariantCulture) : "";
+                settingText = false;
+                SelectedDateTimeChanged?.Invoke(this, new FunctionEventArgs<DateTime?>(value));
+            }
+        }
+
+        protected override void OnTextChanged(TextChangedEventArgs e)
+        {
+            base.OnTextChanged(e);
+            DateTime typed;
+            if (!settingText && DateTime.TryParse(Text, out typed))
+                SelectedDateTime = typed;
+        }
+    }
+}
