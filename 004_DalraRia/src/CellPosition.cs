@@ -8,5 +8,11 @@ namespace DalraRia
         public int Sheet { get; set; }
         public int Row { get; set; }
         public int Col { get; set; }
+        public int Column { get { return Col; } set { Col = value; } }
+
+        public static CellPosition Build(int row, int col)
+        {
+            return new CellPosition { Row = row, Col = col };
+        }
     }
 }

@@ -32,10 +32,9 @@ namespace DalraRia
             APP_NAME = "";
             TEST_JS_DIR = "";
 
-            // Both the property key and the value it is compared with are empty strings here, so
-            // this test decides between test and live settings.
-            bool matched = Application.Current.Properties.Contains("")
-                && Application.Current.Properties[""].ToString() == "";
+            // PrivaRa's App sets MODE to TEST when a file named test sits beside the program.
+            bool matched = Application.Current.Properties.Contains("MODE")
+                && Application.Current.Properties["MODE"].ToString() == "TEST";
             if (matched)
             {
                 UseTestSettings();
@@ -46,7 +45,7 @@ namespace DalraRia
             }
 
             // A non-empty Vars.TOKEN takes priority over the token chosen by the settings above.
-            Set("", string.IsNullOrEmpty(Vars.TOKEN) ? USER_TOKEN : Vars.TOKEN);
+            Set("USER_TOKEN", string.IsNullOrEmpty(Vars.TOKEN) ? USER_TOKEN : Vars.TOKEN);
         }
 
         public abstract class MIROTO
@@ -68,8 +67,8 @@ namespace DalraRia
 
                 // Repeats the switch from the Conf constructor; the KEY, URL and ACTION set above
                 // are kept only when it matches.
-                bool matched = Application.Current.Properties.Contains("")
-                    && Application.Current.Properties[""].ToString() == "";
+                bool matched = Application.Current.Properties.Contains("MODE")
+                    && Application.Current.Properties["MODE"].ToString() == "TEST";
                 if (!matched)
                 {
                     KEY = "<MIROTO_KEY_B>";

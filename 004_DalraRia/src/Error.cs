@@ -16,6 +16,15 @@ namespace DalraRia
         public int Col { get; set; }
         [JsonProperty("type")]
         public ErrorType Type { get; set; }
+        /// <summary>
+        /// Sheet, row and column as one CellPosition.
+        /// </summary>
+        [JsonIgnore]
+        public CellPosition Position
+        {
+            get { return new CellPosition { Sheet = Sheet, Row = Row, Col = Col }; }
+            set { Sheet = value.Sheet; Row = value.Row; Col = value.Col; }
+        }
         [JsonProperty("errorMsg")]
         public string Message { get; set; }
         /// <summary>

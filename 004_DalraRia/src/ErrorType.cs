@@ -9,10 +9,12 @@ namespace DalraRia
         /// 错误
         /// </summary>
         Error = 0,
+        ERROR = 0,
 
         /// <summary>
         /// 警告
         /// </summary>
-        Warn = 1
+        Warn = 1,
+        WARN = 1
     }
 }

@@ -652,6 +652,21 @@ namespace DalraRia
         /// it and serializing never sends it. It starts as an empty list, but the setter accepts
         /// null, so callers reading it should not assume it is non-null once it has been assigned.
         /// </summary>
+        /// <summary>
+        /// 统一社会信用代码
+        /// </summary>
+        [JsonProperty("shxydm")]
+        public string SHXYDM { get; set; }
+        /// <summary>
+        /// 纳税人状态代码
+        /// </summary>
+        [JsonProperty("nsrzt")]
+        public string NSRZT { get; set; }
+        /// <summary>
+        /// 纳税人类型，如"一般纳税人"
+        /// </summary>
+        [JsonProperty("nsrType")]
+        public string NsrType { get; set; }
         [JsonIgnore]
         public List<SBXX> YHSSBXX
         {

@@ -40,6 +40,13 @@ namespace DalraRia
             Cell = cell;
         }
 
+        /// <summary>
+        /// For forms made by ReportFactory, which sets Cell afterwards.
+        /// </summary>
+        protected Report()
+        {
+        }
+
         #region easy method
         public NsrYsbXX Ysbxx { get; set; }
         public string GetNxrType()
@@ -440,7 +447,8 @@ namespace DalraRia
             var val2 = Regex.Replace(val, @"(^-?\d+(\.\d+)?$)|(^-?\d+\.?\d*(E?-?\d+)?$)", "");
             if (!string.IsNullOrWhiteSpace(val2))
             {
-                var cell_ = To26Cell(col, row);
+                // row counts from 1 here, while To26Cell takes a row counted from 0.
+                var cell_ = To26Cell(col, row - 1);
                 AddValidateRuleError(val, "顶替", "只能为数字", cell_, NSRMC + "中" + cell_ + "有非法字符，需要修改");
             }
         }

@@ -6,7 +6,6 @@ using System.Net;
 using SOLMEREN.Tools;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
-using ChromiumBrowser;
 
 namespace DalraRia
 {
@@ -16,7 +15,7 @@ namespace DalraRia
     public class SoaClient
     {
         /// <summary>
-        /// Never read by the shown request methods; SetHead only stores values here.
+        /// Sent with every request whose sendHeaders is true.
         /// </summary>
         private Dictionary<string, string> Heads = new Dictionary<string, string>();
 
@@ -31,6 +30,7 @@ namespace DalraRia
         private static SoaClient _instance;
         private SoaClient()
         {
+            http.Headers = Heads;
         }
 
         public void SetHead(string name, string value)
@@ -237,50 +237,6 @@ namespace DalraRia
             return res;
         }
 
-        /// <summary>
-        /// Single sign-on in two steps: post the credentials using the saas token, then validate
-        /// the session using the sso token. It always returns true, whatever either reply says.
-        /// </summary>
-        private bool Login()
-        {
-            //获取xsc――token
-            string saasToken = EHelper.GetBrowserCookies("https://etax.example/bfc-client-saas", "xsc-token");
-            string ssoToken = EHelper.GetBrowserCookies("https://etax.example/sso-server", "xsc-token");
-
-            //login：SSO登录
-            HttpClient httpclient1 = new HttpClient();
-            var Name = Tools.CfgHelper.GetAppConfig("User", "name");
-            var Password = Tools.CfgHelper.GetAppConfig("User", "pwd");
-            HashSet<String> headers = new HashSet<String>();
-            headers.Add("xsc-token:"+ saasToken);
-            httpclient1.SetHeaders(headers);
-            httpclient1.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
-            // Credentials are joined into the form without URL-encoding, so '&' or '=' in the name
-            // or password breaks the fields.
-            string mobiletoken = httpclient1.HttpPostUrlEncoded("https://etax.example/sso-server/api/bfc/user/login", "account=" + Name + "&password=" + Password + "&accountType=null");
-            // Takes the first "token":"..." value from the raw reply text rather than parsing the
-            // JSON; an empty match skips storing the SESSION cookie.
-            Regex dob = new Regex(@"(?<=token"":"").+?(?="")");
-            string mobiletoken1 = dob.Match(mobiletoken).Value;
-            if (mobiletoken1 != "")
-            {
-				WindowHelper.DeserializeCookie("SESSION", mobiletoken1, "https://etax.example/bfc-sso-client-saas/token/validate");
-			}
-            //session，确认登录
-            HttpClient httpclient2 = new HttpClient();
-            // This GET comes before the headers below are set, so it goes out without them.
-            httpclient2.HttpGetAllResponseText("https://etax.example/bfc-sso-client-saas/token/validate");
-            HashSet<String> headers2 = new HashSet<String>();
-            headers2.Add("Host:app.example");
-            headers2.Add("xsc-token:" + ssoToken);
-            httpclient2.SetHeaders(headers2);
-            httpclient2.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
-            // Uses the SESSION cookie read back from the browser for the sso-server address, not
-            // the token parsed above.
-            string validateResult = httpclient2.HttpPostUrlEncoded("https://etax.example/bfc-sso-client-saas/token/validate", "token=" + EHelper.GetBrowserCookies("https://etax.example/sso-server", "SESSION") + "");
-
-            return true;
-        }
         /// <summary>
         /// Same flow as Post with method PUT.
         /// </summary>

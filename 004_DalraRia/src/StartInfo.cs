@@ -29,24 +29,33 @@ namespace DalraRia
 		[DllImport("shfolder.dll", CharSet = CharSet.Auto)]
 		private static extern int SHGetFolderPath(IntPtr hwndOwner, int nFolder, IntPtr hToken, int dwFlags, StringBuilder lpszPath);
 
+		/// <summary>
+		/// The desktop folder shared by all users (CSIDL_COMMON_DESKTOPDIRECTORY).
+		/// </summary>
 		public static string GetAllUsersDesktopFolderPath()
 		{
-			return null;
+			StringBuilder path = new StringBuilder(260);
+			SHGetFolderPath(IntPtr.Zero, 0x0019, IntPtr.Zero, 0, path);
+			return path.ToString();
 		}
 
 		/// <summary>
-		/// Always returns IntPtr.Zero, so callers never find an already open window.
+		/// The top-level window titled WindowTitle, or IntPtr.Zero.
 		/// </summary>
 		public static IntPtr HasWindows(string WindowTitle)
 		{
-			return IntPtr.Zero;
+			return SOLMEREN.Tools.Funs.HasWindows(WindowTitle);
 		}
 
 		/// <summary>
-		/// Always returns true, whatever the startup arguments.
+		/// Sets the web browser control of this program to the newest IE mode; the start goes on
+		/// (true) whatever the startup arguments.
 		/// </summary>
 		public static bool Init(StartupEventArgs e)
 		{
+			string appname = System.IO.Path.GetFileName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+			SetIeVersion(appname);
+			Set_FEATURE_SCRIPTURL_MITIGATION(appname);
 			return true;
 		}
 
@@ -55,23 +64,47 @@ namespace DalraRia
 		}
 
 		/// <summary>
-		/// Reports true for every path, even null or a path that does not exist.
+		/// Whether a file can be written in the folder path.
 		/// </summary>
 		public static bool HasWritePermissionOnDir(string path)
 		{
-			return true;
+			try
+			{
+				string probe = System.IO.Path.Combine(path, Guid.NewGuid().ToString("N"));
+				System.IO.File.WriteAllText(probe, "");
+				System.IO.File.Delete(probe);
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 
+		/// <summary>
+		/// The web browser control in appname renders as IE11 (FEATURE_BROWSER_EMULATION 11001).
+		/// </summary>
 		public static void SetIeVersion(string appname)
 		{
+			SetFeature("FEATURE_BROWSER_EMULATION", appname, 11001);
 		}
 
 		public static void Set_FEATURE_SCRIPTURL_MITIGATION(string appname)
 		{
+			SetFeature("FEATURE_SCRIPTURL_MITIGATION", appname, 1);
+		}
+
+		private static void SetFeature(string feature, string appname, int value)
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Internet Explorer\Main\FeatureControl\" + feature))
+			{
+				key.SetValue(appname, value, RegistryValueKind.DWord);
+			}
 		}
 
 		public static void Exit()
 		{
+			Application.Current.Shutdown();
 		}
 	}
 }

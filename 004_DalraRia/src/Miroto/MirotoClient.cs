@@ -1,8 +1,3 @@
-using AxInterop.CELL50Lib;
-using DalraRia.Data;
-using DalraRia.Utils;
-using DalraRia.WindowSrv;
-using DalraRia.Miroto.Request;
 using DalraRia.Miroto.RequestYwbw;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

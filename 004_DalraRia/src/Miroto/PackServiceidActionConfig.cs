@@ -9,19 +9,18 @@ namespace DalraRia.Miroto
     public abstract class PackServiceidActionConfig
     {
         /// <summary>
-        /// The dictionary is created but never filled in the code shown.
+        /// Service id and sign of each PackType, read from its attributes.
         /// </summary>
         private readonly static Dictionary<PackType, PackServiceidActionConfigItemAttribute> _pack;
         static PackServiceidActionConfig()
         {
             _pack = new Dictionary<PackType, PackServiceidActionConfigItemAttribute>();
-            // The static constructor runs once, on first use of the type, and writes one .cs file
-            // per public static field of this type.
-            Type smtype = typeof(Interface.通用信息报告请求类型);
+            // The static constructor runs once, on first use of the type. Where the template
+            // Miroto.txt is in the working directory, it also writes one request class file per
+            // PackType value, as at development time.
+            Type smtype = typeof(PackType);
 
-            // Miroto.txt is read relative to the working directory; if it is absent the type
-            // initializer throws and the class cannot be used.
-            string str = File.ReadAllText("Miroto.txt");
+            string str = File.Exists("Miroto.txt") ? File.ReadAllText("Miroto.txt") : null;
             foreach (var item in smtype.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
             {
                 object[] attrs = (object[])item.GetCustomAttributes(true);
@@ -30,6 +29,9 @@ namespace DalraRia.Miroto
                 // different order or count makes these null or throws.
                 var d = attrs[0] as System.ComponentModel.DescriptionAttribute;
                 var c = attrs[1] as PackServiceidActionConfigItemAttribute;
+                _pack[(PackType)item.GetValue(null)] = c;
+                if (str == null)
+                    continue;
 
                 // Example: ServiceID "A" and Sign "B" give "[A=B]" for the {Config} placeholder.
                 string f = string.Format("[{0}={1}]", c.ServiceID, c.Sign);
@@ -38,7 +40,7 @@ namespace DalraRia.Miroto
         }
         public static PackServiceidActionConfigItemAttribute Get(PackType type)
         {
-            return null;
+            return _pack[type];
         }
     }
 }

@@ -4,11 +4,12 @@ using System.ComponentModel;
 namespace DalraRia.Miroto
 {
     /// <summary>
-    /// Goes on PackType fields only, at most once per field. Code that reads it gets the service id
+    /// Not used: [PackServiceidActionConfigItem] binds to PackServiceidActionConfigItemAttribute,
+    /// which PackServiceidActionConfig reads. Goes on PackType fields only, at most once per field. Code that reads it gets the service id
     /// and the handler name for a message type.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
-    public class PackServiceidActionConfigItem:Attribute
+    public class PackServiceidActionConfigFieldItem:Attribute
     {
         public string ServiceIdTargetAction {get;set;}
         public string ActionHandlerName { get; set; }
@@ -16,7 +17,7 @@ namespace DalraRia.Miroto
         /// <summary>
         /// Both values are stored exactly as given, with no check for null or empty.
         /// </summary>
-        public PackServiceidActionConfigItem(string serviceIdTargetAction, string actionHandlerName)
+        public PackServiceidActionConfigFieldItem(string serviceIdTargetAction, string actionHandlerName)
         {
             ServiceIdTargetAction = serviceIdTargetAction;
             ActionHandlerName = actionHandlerName;

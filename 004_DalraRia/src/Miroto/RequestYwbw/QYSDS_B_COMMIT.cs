@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using JiangSu_Tools;
 
 namespace DalraRia.Miroto.RequestYwbw
 {
