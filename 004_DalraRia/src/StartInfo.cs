@@ -59,8 +59,12 @@ namespace DalraRia
 			return true;
 		}
 
+		/// <summary>
+		/// Sets up the browser runtime, which lives in the Chrome folder beside the program.
+		/// </summary>
 		public static void InitChrome()
 		{
+			ChromiumBrowser.ChromiumConfig.Init(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Chrome"));
 		}
 
 		/// <summary>

@@ -42,6 +42,8 @@ namespace Program.Tests
                 Assert.Equal(11001, key.GetValue("dalraria-test.exe"));
                 key.DeleteValue("dalraria-test.exe");
             }
+            StartInfo.InitChrome();
+            Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Chrome"), Chromium.CfxRuntime.LibCefDirPath);
         }
 
         [Fact]

@@ -12,12 +12,19 @@ namespace BrowserHandlers
         /// Constructed from the BrowserClient whose lifeSpanHandler field holds it.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal LifeSpanHandler(BrowserClient client) { }
+        internal LifeSpanHandler(BrowserClient client)
+        {
+            Owner = client;
+            ((CfxLifeSpanHandler)this).OnAfterCreated += OnAfterCreated;
+        }
 
         /// <summary>
         /// Runs after ChromiumFX has created a native browser, which the event arguments carry.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnAfterCreated(object sender, CfxOnAfterCreatedEventArgs e) { }
+        private void OnAfterCreated(object sender, CfxOnAfterCreatedEventArgs e)
+        {
+            ((BrowserClient)Owner).browser.Browser = e.Browser;
+        }
     }
 }

@@ -33,22 +33,28 @@ namespace Chromium
         {
             add
             {
+                lock (syncRoot)
+                    onFindResult += value;
             }
             remove
             {
+                lock (syncRoot)
+                    onFindResult -= value;
             }
         }
 
         /// <summary>
-        /// Returns null for every pointer, so callers must null-check the result.
+        /// Returns null for a pointer to no handler, so callers must null-check the result.
         /// </summary>
         internal static CfxFindHandler FromNative(IntPtr ptr)
         {
-            return null;
+            return FromHandle(ptr) as CfxFindHandler;
         }
 
         internal static void OnFindResultNative(IntPtr self, IntPtr browser, int identifier, int count, IntPtr selectionRect, int activeMatchOrdinal, int finalUpdate)
         {
+            var handler = FromNative(self);
+            handler?.onFindResult?.Invoke(handler, new CfxFindHandlerOnFindResultEventArgs(FromHandle(browser) as CfxBrowser, identifier, count, activeMatchOrdinal, finalUpdate != 0));
         }
 
         internal override void ReleaseNative(IntPtr nativePtr)

@@ -44,9 +44,13 @@ namespace Chromium
         {
             add
             {
+                lock (syncRoot)
+                    onTakeFocus += value;
             }
             remove
             {
+                lock (syncRoot)
+                    onTakeFocus -= value;
             }
         }
 
@@ -54,9 +58,13 @@ namespace Chromium
         {
             add
             {
+                lock (syncRoot)
+                    onSetFocus += value;
             }
             remove
             {
+                lock (syncRoot)
+                    onSetFocus -= value;
             }
         }
 
@@ -64,9 +72,13 @@ namespace Chromium
         {
             add
             {
+                lock (syncRoot)
+                    onGotFocus += value;
             }
             remove
             {
+                lock (syncRoot)
+                    onGotFocus -= value;
             }
         }
 
@@ -75,24 +87,30 @@ namespace Chromium
         /// </summary>
         internal static CfxFocusHandler FromNative(IntPtr ptr)
         {
-            return null;
+            return FromHandle(ptr) as CfxFocusHandler;
         }
 
         internal static void NotifyTakeFocus(IntPtr self, IntPtr browser, int next)
         {
+            var handler = FromNative(self);
+            handler?.onTakeFocus?.Invoke(handler, new CfxOnTakeFocusEventArgs(FromHandle(browser) as CfxBrowser, next != 0));
         }
 
         /// <summary>
-        /// C# requires an out parameter to be assigned before the method returns. Here 0 is written
-        /// on every call.
+        /// returnValue is 1 when a subscriber cancels the focus change, else 0.
         /// </summary>
         internal static void NotifySetFocus(IntPtr self, out int returnValue, IntPtr browser, int source)
         {
-            returnValue = 0;
+            var handler = FromNative(self);
+            var e = new CfxOnSetFocusEventArgs(FromHandle(browser) as CfxBrowser, source);
+            handler?.onSetFocus?.Invoke(handler, e);
+            returnValue = e.Cancel ? 1 : 0;
         }
 
         internal static void NotifyGotFocus(IntPtr self, IntPtr browser)
         {
+            var handler = FromNative(self);
+            handler?.onGotFocus?.Invoke(handler, new CfxOnGotFocusEventArgs(FromHandle(browser) as CfxBrowser));
         }
 
         internal override void ReleaseNative(IntPtr nativePtr)

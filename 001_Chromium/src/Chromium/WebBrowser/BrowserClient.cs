@@ -21,7 +21,7 @@ namespace Chromium.WebBrowser
         /// The life-span and request handlers use this program's own types. Every other handler
         /// field is a plain ChromiumFX type and is private.
         /// </summary>
-        internal gFAfSf5aMyM0XTko8Y.RequestHandler requestHandler;
+        internal CfxRequestHandler requestHandler;
         private CfxContextMenuHandler contextMenuHandler;
         private CfxLoadHandler loadHandler;
         private CfxDisplayHandler displayHandler;
@@ -38,7 +38,36 @@ namespace Chromium.WebBrowser
         /// One client per ChromiumWebBrowser. The argument is the control this client serves.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal BrowserClient(ChromiumWebBrowser browser) { }
+        internal BrowserClient(ChromiumWebBrowser browser)
+        {
+            this.browser = browser;
+            lifeSpanHandler = new LifeSpanHandler(this);
+            requestHandler = new CfxRequestHandler();
+            contextMenuHandler = new CfxContextMenuHandler();
+            loadHandler = new CfxLoadHandler();
+            displayHandler = new CfxDisplayHandler();
+            downloadHandler = new CfxDownloadHandler();
+            dragHandler = new CfxDragHandler();
+            dialogHandler = new CfxDialogHandler();
+            findHandler = new CfxFindHandler();
+            focusHandler = new CfxFocusHandler();
+            geolocationHandler = new CfxGeolocationHandler();
+            jsDialogHandler = new CfxJsDialogHandler();
+            keyboardHandler = new CfxKeyboardHandler();
+            GetLifeSpanHandler += OnGetLifeSpanHandler;
+            GetRequestHandler += OnGetRequestHandler;
+            GetContextMenuHandler += OnGetContextMenuHandler;
+            GetLoadHandler += OnGetLoadHandler;
+            GetDisplayHandler += OnGetDisplayHandler;
+            GetDownloadHandler += OnGetDownloadHandler;
+            GetDragHandler += OnGetDragHandler;
+            GetDialogHandler += OnGetDialogHandler;
+            GetFindHandler += OnGetFindHandler;
+            GetFocusHandler += OnGetFocusHandler;
+            GetGeolocationHandler += OnGetGeolocationHandler;
+            GetJsDialogHandler += OnGetJsDialogHandler;
+            GetKeyboardHandler += OnGetKeyboardHandler;
+        }
 
         /// <summary>
         /// There is one internal accessor per private handler field, and each returns that field's
@@ -47,89 +76,89 @@ namespace Chromium.WebBrowser
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxContextMenuHandler GetContextMenuHandler2() { return null; }
+        internal CfxContextMenuHandler GetContextMenuHandler2() { return contextMenuHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxLoadHandler GetLoadHandler2() { return null; }
+        internal CfxLoadHandler GetLoadHandler2() { return loadHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDisplayHandler GetDisplayHandler2() { return null; }
+        internal CfxDisplayHandler GetDisplayHandler2() { return displayHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDownloadHandler GetDownloadHandler2() { return null; }
+        internal CfxDownloadHandler GetDownloadHandler2() { return downloadHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDragHandler GetDragHandler2() { return null; }
+        internal CfxDragHandler GetDragHandler2() { return dragHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDialogHandler GetDialogHandler2() { return null; }
+        internal CfxDialogHandler GetDialogHandler2() { return dialogHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxFindHandler GetFindHandler2() { return null; }
+        internal CfxFindHandler GetFindHandler2() { return findHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxFocusHandler GetFocusHandler2() { return null; }
+        internal CfxFocusHandler GetFocusHandler2() { return focusHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxGeolocationHandler GetGeolocationHandler2() { return null; }
+        internal CfxGeolocationHandler GetGeolocationHandler2() { return geolocationHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxJsDialogHandler GetJsDialogHandler2() { return null; }
+        internal CfxJsDialogHandler GetJsDialogHandler2() { return jsDialogHandler; }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        internal CfxKeyboardHandler GetKeyboardHandler2() { return null; }
+        internal CfxKeyboardHandler GetKeyboardHandler2() { return keyboardHandler; }
 
         /// <summary>
         /// Each OnGet method takes the event arguments for exactly one handler type. Adding a
         /// handler field means adding a matching accessor and OnGet method in the same pattern.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetLifeSpanHandler(object sender, CfxGetLifeSpanHandlerEventArgs e) { }
+        private void OnGetLifeSpanHandler(object sender, CfxGetLifeSpanHandlerEventArgs e) { e.SetReturnValue(lifeSpanHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetRequestHandler(object sender, CfxGetRequestHandlerEventArgs e) { }
+        private void OnGetRequestHandler(object sender, CfxGetRequestHandlerEventArgs e) { e.SetReturnValue(requestHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetContextMenuHandler(object sender, CfxGetContextMenuHandlerEventArgs e) { }
+        private void OnGetContextMenuHandler(object sender, CfxGetContextMenuHandlerEventArgs e) { e.SetReturnValue(contextMenuHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetLoadHandler(object sender, CfxGetLoadHandlerEventArgs e) { }
+        private void OnGetLoadHandler(object sender, CfxGetLoadHandlerEventArgs e) { e.SetReturnValue(loadHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetDisplayHandler(object sender, CfxGetDisplayHandlerEventArgs e) { }
+        private void OnGetDisplayHandler(object sender, CfxGetDisplayHandlerEventArgs e) { e.SetReturnValue(displayHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetDownloadHandler(object sender, CfxGetDownloadHandlerEventArgs e) { }
+        private void OnGetDownloadHandler(object sender, CfxGetDownloadHandlerEventArgs e) { e.SetReturnValue(downloadHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetDragHandler(object sender, CfxGetDragHandlerEventArgs e) { }
+        private void OnGetDragHandler(object sender, CfxGetDragHandlerEventArgs e) { e.SetReturnValue(dragHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetDialogHandler(object sender, CfxGetDialogHandlerEventArgs e) { }
+        private void OnGetDialogHandler(object sender, CfxGetDialogHandlerEventArgs e) { e.SetReturnValue(dialogHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetFindHandler(object sender, CfxGetFindHandlerEventArgs e) { }
+        private void OnGetFindHandler(object sender, CfxGetFindHandlerEventArgs e) { e.SetReturnValue(findHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetFocusHandler(object sender, CfxGetFocusHandlerEventArgs e) { }
+        private void OnGetFocusHandler(object sender, CfxGetFocusHandlerEventArgs e) { e.SetReturnValue(focusHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetGeolocationHandler(object sender, CfxGetGeolocationHandlerEventArgs e) { }
+        private void OnGetGeolocationHandler(object sender, CfxGetGeolocationHandlerEventArgs e) { e.SetReturnValue(geolocationHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetJsDialogHandler(object sender, CfxGetJsDialogHandlerEventArgs e) { }
+        private void OnGetJsDialogHandler(object sender, CfxGetJsDialogHandlerEventArgs e) { e.SetReturnValue(jsDialogHandler); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnGetKeyboardHandler(object sender, CfxGetKeyboardHandlerEventArgs e) { }
+        private void OnGetKeyboardHandler(object sender, CfxGetKeyboardHandlerEventArgs e) { e.SetReturnValue(keyboardHandler); }
     }
 }
