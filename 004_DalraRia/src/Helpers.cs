@@ -92,7 +92,8 @@ namespace DalraRia
         /// </summary>
         public static void EnsureDir(string path)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            // Callers write Windows paths; the separators are read as this system's.
+            Directory.CreateDirectory(Path.GetDirectoryName(path.Replace('\\', Path.DirectorySeparatorChar)));
         }
     }
 

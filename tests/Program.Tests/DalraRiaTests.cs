@@ -179,6 +179,10 @@ namespace Program.Tests
         {
             Assert.Equal(2.35, utils.Round(2.345, 2));
             Assert.Equal(3, utils.GetJsonValue<int>("{\"a\":{\"b\":3}}", "a", "b"));
+            utils.BwLog("dalraria-test", "line\n");
+            var log = Path.Combine(Directory.GetCurrentDirectory(), "bwLogs", DateTime.Now.ToString("yyyyMMdd"), "dalraria-test.log");
+            Assert.Equal("line\n", File.ReadAllText(log));
+            File.Delete(log);
             var packed = ZipUtil.zipEncode("申报数据", true);
             Assert.Equal("申报数据", ZipUtil.unzipDecode(packed, true));
         }
