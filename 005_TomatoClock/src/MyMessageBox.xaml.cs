@@ -136,23 +136,23 @@ namespace TomatoClock
             switch (image)
             {
                 case MessageBoxImage.Exclamation:
-                    // The images under Images/ must be built as resources of the TomatoClock
-                    // assembly for these pack URIs to resolve.
-                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,/TomatoClock;component/Images/exclamation.png"));
+                    // The images under Images/ must be built as resources of the program that
+                    // shows the box (TomatoClock, ReportHistoryQuery, PersonalIncomeTaxDataBackup).
+                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Images/exclamation.png"));
                     break;
                 case MessageBoxImage.Hand:
-                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,/TomatoClock;component/Images/error.png"));
+                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Images/error.png"));
                     break;
                 case MessageBoxImage.Asterisk:
-                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,/TomatoClock;component/Images/information.png"));
+                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Images/information.png"));
                     break;
                 case MessageBoxImage.Question:
-                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,/TomatoClock;component/Images/question.png"));
+                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Images/question.png"));
                     break;
                 // MessageBoxImage.None also lands here, so an information icon is shown rather
                 // than none.
                 default:
-                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,/TomatoClock;component/Images/information.png"));
+                    Image_MessageBox.Source = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Images/information.png"));
                     break;
             }
             // This runs for every value, so the icon stays collapsed only when the constructor

@@ -1,6 +1,8 @@
+using PersonalIncomeTaxDataBackup;
+using TomatoClock;
 using SOLMEREN.Tools;
 using HandyControl.Controls;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using System;
@@ -419,7 +421,7 @@ namespace ReportHistoryQuery
 
                     string[] filePathList = Directory.GetFiles(ddname, "*.dll");
 
-                    UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+                    UpYunClient client = UpYunClient.FromSettings();
 
                     try
                     {
@@ -485,7 +487,7 @@ namespace ReportHistoryQuery
                         MainGrid.IsEnabled = false;
                     }));
                     //直接操作隔离,如果没有报表着向服务器传送报表
-                    UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+                    UpYunClient client = UpYunClient.FromSettings();
                     UPResponse res = client.DirList("/4KReport/" + Vars.UserId + "/" + SystemInformation.ComputerName + "");
                     JavaScriptArray ja = ((Dictionary<string, object>)res.JSONData)["files"] as JavaScriptArray;
                     if (ja.Count > 0)
@@ -556,7 +558,7 @@ namespace ReportHistoryQuery
             try
             {
                 cloudbackupList.Clear();
-                UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+                UpYunClient client = UpYunClient.FromSettings();
 
                 //获取用户下面的文件夹上次最近修改的文件夹
                 UPResponse res = client.DirList("/4KReport/" + Vars.UserId + "");
@@ -692,7 +694,7 @@ namespace ReportHistoryQuery
             {
                 string solmerenPath = dirPath4K + "\\dll";
                 string[] filePathList = Directory.GetFiles(solmerenPath, "*.dll");
-                UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+                UpYunClient client = UpYunClient.FromSettings();
                 try
                 {
                     Dispatcher.BeginInvoke(new Action(() =>
@@ -862,7 +864,7 @@ namespace ReportHistoryQuery
                     //避免重新下载压缩包文件
                     if (!File.Exists(tempDir))
                     {
-                        UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+                        UpYunClient client = UpYunClient.FromSettings();
                         UPResponse res = client.DirList("/4KReport/" + Vars.UserId + "");
                         using (FileStream fs = new FileStream(tempDirectory + "\\" + tempbackupMode.Name, FileMode.OpenOrCreate, FileAccess.Write))
                         {
@@ -1777,7 +1779,7 @@ namespace ReportHistoryQuery
 
         private void deleteCloudData_Click(object sender, RoutedEventArgs e)
         {
-            UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+            UpYunClient client = UpYunClient.FromSettings();
             //获取用户下面的文件夹上次最近修改的文件夹
             UPResponse res = client.DirList("/4KReport/" + Vars.UserId + "/" + SystemInformation.ComputerName + "");
             JavaScriptArray ja = ((Dictionary<string, object>)res.JSONData)["files"] as JavaScriptArray;
@@ -1819,7 +1821,7 @@ namespace ReportHistoryQuery
                     //避免重新下载压缩包文件
                     if (!File.Exists(tempDir))
                     {
-                        UpYunClient client = new UpYunClient("<bucket>", "<operator>", "<password>");
+                        UpYunClient client = UpYunClient.FromSettings();
                         UPResponse res = client.DirList("/4KReport/" + Vars.UserId + "");
                         using (FileStream fs = new FileStream(tempDirectory + "\\" + tempbackupMode.Name, FileMode.OpenOrCreate, FileAccess.Write))
                         {

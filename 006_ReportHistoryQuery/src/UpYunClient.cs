@@ -1,3 +1,4 @@
+using PersonalIncomeTaxDataBackup;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -41,6 +42,15 @@ namespace ReportHistoryQuery
             this.Password = password;
             if (!string.IsNullOrEmpty(apiHost))
                 this.ApiHost = apiHost;
+        }
+        /// <summary>
+        /// The storage named in config.ini beside the program: section [UpYun], keys bucket,
+        /// operator, password and host (the API address; the public service when absent).
+        /// </summary>
+        public static UpYunClient FromSettings()
+        {
+            return new UpYunClient(Tools.CfgHelper.GetAppConfig("UpYun", "bucket"), Tools.CfgHelper.GetAppConfig("UpYun", "operator"),
+                Tools.CfgHelper.GetAppConfig("UpYun", "password"), Tools.CfgHelper.GetAppConfig("UpYun", "host"));
         }
         //创建目录
         public void CreateDir(string path)

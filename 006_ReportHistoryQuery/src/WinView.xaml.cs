@@ -1,3 +1,4 @@
+using PersonalIncomeTaxDataBackup;
 using AxCELL50Lib;
 using ReportHistoryQuery;
 using System;

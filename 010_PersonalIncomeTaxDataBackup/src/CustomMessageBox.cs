@@ -1,3 +1,4 @@
+using TomatoClock;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

@@ -634,7 +634,7 @@ namespace PersonalIncomeTaxDataBackup
                             {
                                 Log.Write("备份数据记录上传后台失败：" + respons["message"]);
                             }
-                            UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                            UpYunClient client = UpYunClient.FromSettings();
                             UPResponse nextIdRespons = client.DirList("/" + UserID);
                             JavaScriptArray fileInfos = (JavaScriptArray)nextIdRespons.JSONData["files"];
                             if (fileInfos.Count > 100)
@@ -1414,7 +1414,7 @@ namespace PersonalIncomeTaxDataBackup
                     AppInfo.Set("lastBackupTime", finishTime);
 
                     //判断及删除又拍云上最早上传的文件
-                    UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                    UpYunClient client = UpYunClient.FromSettings();
                     UPResponse nextIdRespons = client.DirList("/" + UserID);
                     JavaScriptArray fileInfos = (JavaScriptArray)nextIdRespons.JSONData["files"];
                     if (fileInfos.Count > 100)
@@ -1662,7 +1662,7 @@ namespace PersonalIncomeTaxDataBackup
                     AppInfo.Set("lastBackupTime", finishTime);
 
                     //判断及删除又拍云上最早上传的文件
-                    UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                    UpYunClient client = UpYunClient.FromSettings();
                     UPResponse nextIdRespons = client.DirList("/" + UserID);
                     JavaScriptArray fileInfos = (JavaScriptArray)nextIdRespons.JSONData["files"];
                     if (fileInfos.Count > 100)
@@ -1852,7 +1852,7 @@ namespace PersonalIncomeTaxDataBackup
             {
                 try
                 {
-                    UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                    UpYunClient client = UpYunClient.FromSettings();
                     UPResponse nextIdRespons = client.DirList("/" + UserID);
                     JavaScriptArray fileInfos = (JavaScriptArray)nextIdRespons.JSONData["files"];
 
@@ -2351,7 +2351,7 @@ namespace PersonalIncomeTaxDataBackup
                 {
                     try
                     {
-                        UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                        UpYunClient client = UpYunClient.FromSettings();
                         client.DeleteFile("/" + UserID + "/" + fullName);
                         this.Dispatcher.BeginInvoke(new Action(() =>
                         {
@@ -2865,7 +2865,7 @@ namespace PersonalIncomeTaxDataBackup
             try
             {
 
-                UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                UpYunClient client = UpYunClient.FromSettings();
                 client.setNextId += (int id) =>
                 {
                     this.Dispatcher.BeginInvoke(new Action(() =>
@@ -2892,7 +2892,7 @@ namespace PersonalIncomeTaxDataBackup
         {
             try
             {
-                UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+                UpYunClient client = UpYunClient.FromSettings();
                 using (FileStream fileStream = new FileStream(savePath + "\\" + filename, FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     client.DownFile("/" + UserID + "/" + filename, fileStream, Progress);
@@ -2907,7 +2907,7 @@ namespace PersonalIncomeTaxDataBackup
 
         private void delete_Click(object sender, RoutedEventArgs e)
         {
-            UpYunClient client = new UpYunClient("your-bucket", "your-operator", "your-password");
+            UpYunClient client = UpYunClient.FromSettings();
 
             UPResponse nextIdRespons = client.DirList("/" + UserID);
             JavaScriptArray fileInfos = (JavaScriptArray)nextIdRespons.JSONData["files"];

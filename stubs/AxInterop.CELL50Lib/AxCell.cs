@@ -165,6 +165,83 @@ namespace AxCELL50Lib
                     SetText(currentSheet, row, col, row == row1 && col == col1 && value != null ? value.ToString() : null);
         }
 
+        private readonly Dictionary<int, byte[]> images = new Dictionary<int, byte[]>();
+        private readonly Dictionary<Tuple<int, int, int>, int> cellImages = new Dictionary<Tuple<int, int, int>, int>();
+
+        public bool WorkbookReadonly { get; set; }
+
+        public int GetTotalSheets() => SheetCount;
+
+        public string GetSheetLabel(int sheet) => "Sheet" + (sheet + 1);
+
+        public bool IsSheetVisible(int sheet) => true;
+
+        /// <summary>The number of rows of a sheet: one past the last row that has text.</summary>
+        public int GetRows(int sheet) => texts.Keys.Where(k => k.Item1 == sheet).Select(k => k.Item2 + 1).DefaultIfEmpty(1).Max();
+
+        // How the grid is drawn; nothing is drawn here.
+        public void ShowTopLabel(int show, int sheet) { }
+        public void ShowSideLabel(int show, int sheet) { }
+        public void ShowGridLine(int show, int sheet) { }
+        public void ShowSheetLabel(int show, int sheet) { }
+
+        /// <summary>Keeps the picture file's bytes; the index that names it, or -1 when it cannot be read.</summary>
+        public int AddImage(string file)
+        {
+            try
+            {
+                int index = images.Count == 0 ? 0 : images.Keys.Max() + 1;
+                images[index] = System.IO.File.ReadAllBytes(file);
+                return index;
+            }
+            catch (System.IO.IOException)
+            {
+                return -1;
+            }
+        }
+
+        public void DeleteImage(int index) => images.Remove(index);
+
+        public void SetCellImage(int col, int row, int sheet, int index, int style, int halign, int valign)
+        {
+            cellImages[Tuple.Create(sheet, row, col)] = index;
+        }
+
+        /// <summary>Reads what SaveData wrote, as Base64.</summary>
+        public void ReadFromBase64Str(string data)
+        {
+            texts.Clear();
+            foreach (var line in Encoding.UTF8.GetString(Convert.FromBase64String(data)).Split('\n'))
+            {
+                var match = Regex.Match(line, @"^(\d+),(\d+),(\d+)=(.*)$");
+                if (match.Success)
+                    SetText(int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value), int.Parse(match.Groups[3].Value), match.Groups[4].Value);
+            }
+            SheetCount = Math.Max(1, texts.Keys.Select(k => k.Item1 + 1).DefaultIfEmpty(1).Max());
+        }
+
+        /// <summary>Writes every sheet as a sheet of an .xls workbook.</summary>
+        public void ExportExcelFile(string file)
+        {
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            for (int sheet = 0; sheet < SheetCount; sheet++)
+            {
+                var grid = book.CreateSheet(GetSheetLabel(sheet));
+                foreach (var cell in texts.Where(c => c.Key.Item1 == sheet))
+                {
+                    var row = grid.GetRow(cell.Key.Item2) ?? grid.CreateRow(cell.Key.Item2);
+                    row.CreateCell(cell.Key.Item3).SetCellValue(cell.Value);
+                }
+            }
+            using (var stream = System.IO.File.Create(file))
+                book.Write(stream);
+        }
+
+        /// <summary>The sheets sent to the printer, a device not to be had: only counted.</summary>
+        public List<int> PrintedSheets { get; } = new List<int>();
+
+        public void PrintSheet(int preview, int sheet) => PrintedSheets.Add(sheet);
+
         /// <summary>The grid's content as text, one "sheet,row,col=text" line per cell; the format number is not used here.</summary>
         public byte[] SaveData(int format)
         {

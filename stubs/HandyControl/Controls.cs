@@ -29,6 +29,10 @@ namespace HandyControl.Controls
     {
     }
 
+    public class ComboBox : System.Windows.Controls.ComboBox
+    {
+    }
+
     /// <summary>A panel that lays every child over the whole of its area.</summary>
     public class SimplePanel : Panel
     {
