@@ -33,6 +33,15 @@ namespace DalraRia
             http.Headers = Heads;
         }
 
+        /// <summary>
+        /// A relative url such as "client/iit" is taken below the gateway address of the settings
+        /// (Conf.SOA_HOST).
+        /// </summary>
+        private static string Resolve(string url)
+        {
+            return Uri.IsWellFormedUriString(url, UriKind.Absolute) ? url : new Uri(new Uri(Conf.SOA_HOST), url).ToString();
+        }
+
         public void SetHead(string name, string value)
         {
             Heads[name] = value;
@@ -64,7 +73,7 @@ namespace DalraRia
         {
             http.SendHeaders = sendHeaders;
             http.Method = "GET";
-            http.Url = url;
+            http.Url = Resolve(url);
             try
             {
                 var data = http.Send();
@@ -125,7 +134,7 @@ namespace DalraRia
         {
             http.SendHeaders = sendHeaders;
             http.Method = "GET";
-            http.Url = url;
+            http.Url = Resolve(url);
             var data = http.Send();
             return data;
         }
@@ -139,7 +148,7 @@ namespace DalraRia
             http.SendHeaders = sendHeaders;
             http.ContentType = "application/json";
             http.Method = "POST";
-            http.Url = url;
+            http.Url = Resolve(url);
             // ContentType and PostData stay on the shared request, so a later GET or DELETE still
             // carries them.
             http.PostData = JsonConvert.SerializeObject(data);
@@ -176,7 +185,7 @@ namespace DalraRia
             http.SendHeaders = sendHeaders;
             http.ContentType = "application/json";
             http.Method = "PATCH";
-            http.Url = url;
+            http.Url = Resolve(url);
             http.PostData = JsonConvert.SerializeObject(data);
             string _data;
             try
@@ -211,7 +220,7 @@ namespace DalraRia
         {
             http.SendHeaders = sendHeaders;
             http.Method = "DELETE";
-            http.Url = url;
+            http.Url = Resolve(url);
             string _data;
             try
             {
@@ -245,7 +254,7 @@ namespace DalraRia
             http.SendHeaders = sendHeaders;
             http.ContentType = "application/json";
             http.Method = "PUT";
-            http.Url = url;
+            http.Url = Resolve(url);
             http.PostData = JsonConvert.SerializeObject(data);
             var _data = "";
             try

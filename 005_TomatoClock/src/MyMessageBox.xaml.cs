@@ -29,23 +29,23 @@ namespace TomatoClock
         internal string OkButtonText
         {
             get { return Button_OK.Content.ToString(); }
-            set { }
+            set { Button_OK.Content = value; }
         }
         internal string CancelButtonText
         {
             get { return Button_Cancel.Content.ToString(); }
-            set { }
+            set { Button_Cancel.Content = value; }
         }
         internal string YesButtonText
         {
             get { return Button_Yes.Content.ToString(); }
-            set { }
+            set { Button_Yes.Content = value; }
 
         }
         internal string NoButtonText
         {
             get { return Button_No.Content.ToString(); }
-            set { }
+            set { Button_No.Content = value; }
         }
         /// <summary>
         /// The four choice buttons set this just before closing. Closing through × leaves it at its

@@ -1,3 +1,6 @@
+using ReportHistoryQuery;
+using TomatoClock;
+using UCSoaClient = DalraRia.SoaClient;
 using SOLMEREN;
 using SOLMEREN.Tools;
 using HandyControl.Controls;
@@ -2503,7 +2506,7 @@ namespace PersonalIncomeTaxDataBackup
                 strDirectory += Path.DirectorySeparatorChar;
             }
 
-            ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+            ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
             string[] filenames = Directory.GetFileSystemEntries(strDirectory);
 
             foreach (string file in filenames)

@@ -33,6 +33,24 @@ namespace HandyControl.Controls
     {
     }
 
+    /// <summary>A busy sign: a progress bar that runs without end.</summary>
+    public class LoadingCircle : ProgressBar
+    {
+        public LoadingCircle()
+        {
+            IsIndeterminate = true;
+        }
+    }
+
+    /// <summary>WPF's message box under HandyControl's name.</summary>
+    public class MessageBox
+    {
+        public static MessageBoxResult Show(string messageBoxText, string caption = "", MessageBoxButton button = MessageBoxButton.OK, MessageBoxImage icon = MessageBoxImage.None)
+        {
+            return System.Windows.MessageBox.Show(messageBoxText, caption, button, icon);
+        }
+    }
+
     /// <summary>A panel that lays every child over the whole of its area.</summary>
     public class SimplePanel : Panel
     {

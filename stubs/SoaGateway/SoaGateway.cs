@@ -1,8 +1,8 @@
 // Stand-in for the SOA REST gateway (a server that cannot be had here): an HttpListener on
 // loopback that keeps what it is sent, by path, and answers JSON with the success/message
 // convention SoaClient reads (010's client also reads code).
-//   POST/PUT/PATCH path  -> keeps the JSON body under path: {"success":true,"code":0,"message":"ok","data":body}
-//   GET path             -> what path holds: {"success":true,"code":0,"data":[bodies]}, or 404 if nothing
+//   POST/PUT/PATCH path  -> keeps the JSON body under path: {"success":true,"code":2000,"message":"ok","data":body}
+//   GET path             -> what path holds: {"success":true,"code":2000,"data":[bodies]}, or 404 if nothing
 //   DELETE path          -> forgets path
 //   a body that is no JSON -> 400 {"success":false,"code":400,"message":...}
 // Run: SoaGateway.exe [port]  (default 8089), stop with Enter.
@@ -49,7 +49,7 @@ namespace SoaGateway
                     {
                         case "GET":
                             if (Received.ContainsKey(path))
-                                reply = new { success = true, code = 0, message = "ok", data = Received[path] };
+                                reply = new { success = true, code = 2000, message = "ok", data = Received[path] };
                             else
                             {
                                 status = 404;
@@ -58,7 +58,7 @@ namespace SoaGateway
                             break;
                         case "DELETE":
                             Received.Remove(path);
-                            reply = new { success = true, code = 0, message = "ok" };
+                            reply = new { success = true, code = 2000, message = "ok" };
                             break;
                         default:
                             try
@@ -67,7 +67,7 @@ namespace SoaGateway
                                 if (!Received.ContainsKey(path))
                                     Received[path] = new List<JToken>();
                                 Received[path].Add(data);
-                                reply = new { success = true, code = 0, message = "ok", data };
+                                reply = new { success = true, code = 2000, message = "ok", data };
                             }
                             catch (JsonReaderException ex)
                             {
