@@ -68,6 +68,29 @@ namespace MireTix
       }
     }
 
+    /// <summary>
+    /// 代码 (the deduction code)
+    /// </summary>
+    public string DM
+    {
+      get { return DeductionCode; }
+      set { DeductionCode = value; }
+    }
+
+    /// <summary>
+    /// 名称 (the deduction name)
+    /// </summary>
+    public string MC
+    {
+      get { return DeductionName; }
+      set { DeductionName = value; }
+    }
+
+    /// <summary>
+    /// 拼音代码, searched beside code and name
+    /// </summary>
+    public string PYDM { get; set; }
+
     public event PropertyChangedEventHandler PropertyChanged;
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using TaxUIModel;
+using CustomMessageBoxWindow = PersonalIncomeTaxDataBackup.CustomMessageBox;
 
 namespace MireTix
 {

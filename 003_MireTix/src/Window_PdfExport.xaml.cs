@@ -62,16 +62,19 @@ namespace MireTix
         {
             InitializeComponent();
             Message="开始批量打印处理，请稍等...";
+            TextBlock_Message.Text = Message;
             htmlContentDict=files;
             printed = print;
             this.exportPath = exportPath;
-
+            worker = new BackgroundWorker();
+            worker.DoWork += worker_DoWork;
+            worker.RunWorkerCompleted += worker_RunWorkerCompleted;
         }
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-
-
+            isClose = true;
+            this.Close();
         }
         /// <summary>
         /// 批量打印
@@ -90,7 +93,9 @@ namespace MireTix
         public void SetPrintPdf(string _printDir)
         {
             printFilePath = _printDir;
-
+            // The PDF is written to (or the files printed from) exportPath off the UI thread;
+            // the window closes when the worker is done.
+            worker.RunWorkerAsync(exportPath);
         }
 
         /// <summary>
@@ -109,7 +114,7 @@ namespace MireTix
 
             //2.选择打印的状态
             PrintDialog printDialog = new PrintDialog();
-            if (printDialog.ShowDialog() == DialogResult.OK)
+            if (printDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 foreach (var key in htmlContentDict.Keys)
                 {

@@ -10,6 +10,22 @@ using System.Windows.Forms;
 
 namespace AxCELL50Lib
 {
+    public enum CELL_PROPERTY
+    {
+        CP_CUSTOM1 = 1,
+    }
+
+    public class CellProperties
+    {
+        public object PropVal { get; set; }
+    }
+
+    public class _DCell2000Events_SheetChangedEvent
+    {
+        public int row;
+        public int col;
+    }
+
     public class CellFormat
     {
         public bool Locked { get; set; }
@@ -70,6 +86,25 @@ namespace AxCELL50Lib
             string text;
             return texts.TryGetValue(Tuple.Create(sheet, row, col), out text) ? text : "";
         }
+
+        private readonly Dictionary<Tuple<int, int, int, CELL_PROPERTY>, object> properties = new Dictionary<Tuple<int, int, int, CELL_PROPERTY>, object>();
+
+        /// <summary>A custom property of a cell of the current sheet.</summary>
+        public CellProperties get_Property(int row, int col, CELL_PROPERTY property)
+        {
+            object value;
+            properties.TryGetValue(Tuple.Create(currentSheet, row, col, property), out value);
+            return new CellProperties { PropVal = value };
+        }
+
+        public void set_Property(int row, int col, CellProperties value, bool redraw)
+        {
+            properties[Tuple.Create(currentSheet, row, col, CELL_PROPERTY.CP_CUSTOM1)] = value.PropVal;
+        }
+
+        public string get_Text(int row, int col) => GetText(currentSheet, row, col);
+
+        public void set_Value(int row, int col, string value) => SetText(currentSheet, row, col, value);
 
         public CellFormat GetCellFormatByIndex(int sheet, int row, int col)
         {

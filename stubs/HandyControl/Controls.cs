@@ -24,6 +24,11 @@ namespace HandyControl.Data
 
 namespace HandyControl.Controls
 {
+    /// <summary>A window (the real one draws its own frame).</summary>
+    public class Window : System.Windows.Window
+    {
+    }
+
     /// <summary>A window (the real one blurs what lies behind it).</summary>
     public class BlurWindow : Window
     {
