@@ -38,6 +38,44 @@ namespace HandyControl.Controls
     {
     }
 
+    /// <summary>A text box (the real one draws a placeholder from InfoElement).</summary>
+    public class TextBox : System.Windows.Controls.TextBox
+    {
+    }
+
+    /// <summary>Attached settings of HandyControl's inputs.</summary>
+    public static class InfoElement
+    {
+        public static readonly DependencyProperty PlaceholderProperty = DependencyProperty.RegisterAttached(
+            "Placeholder", typeof(string), typeof(InfoElement), new PropertyMetadata(null));
+
+        public static void SetPlaceholder(DependencyObject element, string value) => element.SetValue(PlaceholderProperty, value);
+
+        public static string GetPlaceholder(DependencyObject element) => (string)element.GetValue(PlaceholderProperty);
+    }
+
+    /// <summary>A text box that starts a search with its text when Enter is pressed.</summary>
+    public class SearchBar : System.Windows.Controls.TextBox
+    {
+        public event EventHandler<FunctionEventArgs<string>> SearchStarted;
+
+        protected override void OnKeyDown(System.Windows.Input.KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Key == System.Windows.Input.Key.Enter)
+                SearchStarted?.Invoke(this, new FunctionEventArgs<string>(Text));
+        }
+    }
+
+    /// <summary>Short notices; the real one slides them in at the screen's edge.</summary>
+    public static class Growl
+    {
+        public static void Error(string message, string token = "")
+        {
+            System.Windows.MessageBox.Show(message, token, MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+    }
+
     /// <summary>A busy sign: a progress bar that runs without end.</summary>
     public class LoadingCircle : ProgressBar
     {

@@ -10,7 +10,6 @@ using System.Web;
 using System.Windows.Media.Imaging;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using Microsoft.Windows.Shell;
 using System.Windows.Forms;
 using System.Management;
 

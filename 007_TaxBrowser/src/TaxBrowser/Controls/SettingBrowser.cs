@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using TaxBrowser.Enum;
 using TaxBrowser.Forms.FormContent;
 using Tools;
 

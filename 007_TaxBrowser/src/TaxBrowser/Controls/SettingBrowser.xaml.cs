@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using TaxBrowser.Enum;
 using TaxBrowser.Forms.FormContent;
 using Tools;
 
