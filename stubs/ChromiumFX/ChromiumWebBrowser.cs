@@ -41,6 +41,9 @@ namespace Chromium.WebBrowser
             }
         }
 
+        /// <summary>Opens url; with no engine here the page shows no text.</summary>
+        public void LoadUrl(string url) => LoadString("", url);
+
         /// <summary>Shows text as the page at url.</summary>
         public void LoadString(string text, string url = "about:blank")
         {

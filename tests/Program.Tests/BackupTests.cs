@@ -17,7 +17,7 @@ using UpYunClient = Backup::ReportHistoryQuery.UpYunClient;
 
 namespace Program.Tests
 {
-    [Collection("DataBase.CONN")]
+    [Collection("Shared statics")]
     public class BackupTests
     {
         private static int FreePort()

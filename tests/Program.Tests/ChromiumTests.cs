@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Program.Tests
 {
+    [Collection("Shared statics")]
     public class ChromiumTests
     {
         [Fact]

@@ -29,6 +29,7 @@ namespace Program.Tests
         public override void WriteDate() { }
     }
 
+    [Collection("Shared statics")]
     public class DalraRiaTests
     {
         [Fact]

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    [Collection("DataBase.CONN")]
+    [Collection("Shared statics")]
     public class DataBaseTests : IDisposable
     {
         private readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");

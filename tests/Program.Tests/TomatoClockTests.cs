@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    [Collection("DataBase.CONN")]
+    [Collection("Shared statics")]
     public class TomatoClockTests
     {
         private static readonly Type AppInfo = typeof(TomatoClock.Start).Assembly.GetType("TomatoClock.AppInfo");

@@ -97,7 +97,8 @@ namespace TaxBrowser
             ItemList.Add(Name, new PackItem()
             {
                 Name = Name,
-                Data = Data
+                Data = Data,
+                DataCount = Data.Length
             });
         }
         /// <summary>

@@ -102,8 +102,16 @@ namespace TaxBrowser
         {
             InitChromeReal();
         }
+        /// <summary>
+        /// Sets up the browser runtime (in the Chrome folder beside the program) when the edition
+        /// uses Chrome.
+        /// </summary>
         public static void InitChromeReal()
         {
+            if (!Global.IsChrome)
+                return;
+            ChromiumBrowser.ChromiumConfig.Init(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Chrome"));
+            Global.ChromiumBrowsers = new List<Chromium.WebBrowser.ChromiumWebBrowser>();
         }
         public static void AutoStart()
         {

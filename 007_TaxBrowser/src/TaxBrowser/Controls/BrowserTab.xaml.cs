@@ -41,8 +41,17 @@ namespace TaxBrowser.Controls
         /// <summary>
         /// 计算宽度
         /// </summary>
+        /// <summary>
+        /// Numbers the tabs by their place in the strip and shares its width out among them.
+        /// </summary>
         public void ResetIndex()
         {
+            int index = 0;
+            foreach (var item in Tabs.Children.OfType<BrowserTabItem>())
+            {
+                item.Index = index++;
+            }
+            ReComputerWidth();
         }
 
 
@@ -80,8 +89,11 @@ namespace TaxBrowser.Controls
             //声明事件
             bt.OnActive += Bt_OnActive;
             bt.OnClose += Bt_OnClose;
-            bt.OnCollect += Bt_OnAdd;
+            bt.OnAddCollect += Bt_OnAdd;
             bt.OnRef += Bt_OnRef;
+            bt.OnCloseElse += index => CloseTabs(i => i != index);
+            bt.OnCloseLeft += index => CloseTabs(i => i < index);
+            bt.OnCloseRight += index => CloseTabs(i => i > index);
 
             //锁定事件
             int index = Tabs.Children.Count - 2;
@@ -93,6 +105,7 @@ namespace TaxBrowser.Controls
 
             //插入标签集合
             Tabs.Children.Insert(index, bt);
+            ResetIndex();
 
             this.OnActive?.Invoke(index);
 
@@ -115,13 +128,17 @@ namespace TaxBrowser.Controls
             //声明事件
             bt.OnActive += Bt_OnActive;
             bt.OnClose += Bt_OnClose;
-            bt.OnCollect += Bt_OnAdd;
+            bt.OnAddCollect += Bt_OnAdd;
             bt.OnRef += Bt_OnRef;
+            bt.OnCloseElse += index => CloseTabs(i => i != index);
+            bt.OnCloseLeft += index => CloseTabs(i => i < index);
+            bt.OnCloseRight += index => CloseTabs(i => i > index);
 
     
 
             //插入标签集合
             Tabs.Children.Insert(index, bt);
+            ResetIndex();
 
             //发生激活事件
             this.OnActive?.Invoke(index);
@@ -193,6 +210,7 @@ namespace TaxBrowser.Controls
             var removeitem =Tabs.Children.OfType<BrowserTabItem>().ToList()[obj];
 
             Tabs.Children.Remove(removeitem);
+            ResetIndex();
 
             // Passing -1 lets handlers tell a close made in code apart from one made by the user,
             // which passes the tab index.
@@ -215,6 +233,7 @@ namespace TaxBrowser.Controls
                  var removeitem = Tabs.Children.OfType<BrowserTabItem>().ToList()[obj];
 
             Tabs.Children.Remove(removeitem);
+            ResetIndex();
 
             // The tab is already gone from Tabs when OnClose is raised.
             this.OnClose?.Invoke(obj);
@@ -254,6 +273,32 @@ namespace TaxBrowser.Controls
         /// </summary>
         public void ReComputerWidth()
         {
+            var items = Tabs.Children.OfType<BrowserTabItem>().ToList();
+            if (items.Count == 0 || ActualWidth <= 0)
+                return;
+            // Each tab takes at most 200 pixels and shrinks to share the strip beside its buttons.
+            int width = (int)Math.Min(200, Math.Max(40, (ActualWidth - 80) / items.Count));
+            foreach (var item in items)
+            {
+                item.ItemWidth = width;
+            }
+        }
+
+        /// <summary>
+        /// Closes the tabs whose index close picks, from the right (the context menu's close
+        /// others, left and right).
+        /// </summary>
+        private void CloseTabs(Func<int, bool> close)
+        {
+            var count = Tabs.Children.OfType<BrowserTabItem>().Count();
+            for (int i = count - 1; i >= 0; i--)
+            {
+                if (close(i))
+                {
+                    RemoveTab(i);
+                }
+            }
+            ResetIndex();
         }
 
     }

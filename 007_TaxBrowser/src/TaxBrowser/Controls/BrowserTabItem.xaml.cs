@@ -117,6 +117,45 @@ namespace TaxBrowser.Controls
             InitializeComponent();
         }
 
+        public BrowserTabItem(string icon, string title) : this()
+        {
+            Icon = icon;
+            Title = title;
+        }
+
+        /// <summary>
+        /// The address the tab's browser opens.
+        /// </summary>
+        public string Url { get; private set; }
+
+        public void SetUrl(string url)
+        {
+            Url = url;
+        }
+
+        /// <summary>
+        /// Whether this is the active tab, drawn light on dark.
+        /// </summary>
+        public bool setTagState
+        {
+            get { return !IsBlur; }
+            set
+            {
+                IsBlur = !value;
+                Background = value ? new SolidColorBrush(Colors.White) : new SolidColorBrush(Color.FromArgb(100, 255, 255, 255));
+                Foreground = value ? new SolidColorBrush(Colors.Black) : new SolidColorBrush(Colors.White);
+            }
+        }
+
+        /// <summary>
+        /// A click on the tab makes it the active one.
+        /// </summary>
+        protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonUp(e);
+            OnActive?.Invoke(Index);
+        }
+
         private void CloseBtn_OnClick(object sender, RoutedEventArgs e)
         {
             OnClose?.Invoke(Index);

@@ -34,64 +34,69 @@ namespace TaxBrowser.Domains
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UITask<T>(Func<T> task, Action<T> uiAction)
         {
+            DalraRia.utils.UITask(task, uiAction);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UITask(Action task , Action uiAction)
         {
+            DalraRia.utils.UITask(task, uiAction);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UIDelay(Action uiAction , int delayTime = 300)
         {
+            DalraRia.utils.UIDelay(uiAction, delayTime);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DispatcherOperation UIBeginInvoke(Action action)
         {
-            // As written this returns null, so callers get no DispatcherOperation to wait on.
-            return null;
+            return DalraRia.utils.UIBeginInvoke(action);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UIInvoke(Action action)
         {
+            DalraRia.utils.UIInvoke(action);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DispatcherOperation UIBeginInvoke<T>(Action<T> action, T t)
         {
-            return null;
+            return DalraRia.utils.UIBeginInvoke(action, t);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UIInvoke<T>(Action<T> action, T t)
         {
+            DalraRia.utils.UIInvoke(action, t);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DispatcherOperation UIBeginInvoke<T, T1>(Action<T, T1> action, T t, T1 t1)
         {
-            return null;
+            return DalraRia.utils.UIBeginInvoke(action, t, t1);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UIInvoke<T, T1>(Action<T, T1> action, T t, T1 t1)
         {
+            DalraRia.utils.UIInvoke(action, t, t1);
         }       
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Task<T>(Action<T> action , T data)
         {
+            DalraRia.utils.Task(action, data);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Task(Action action)
         {
-
+            DalraRia.utils.Task(action);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T GetJsonValue<T>(dynamic data , params string[] paths)
         {
-
-            return default(T);
+            return DalraRia.utils.GetJsonValue<T>((object)data, paths);
         }
 
         public enum PageKind
