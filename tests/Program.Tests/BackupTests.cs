@@ -20,15 +20,6 @@ namespace Program.Tests
     [Collection("Shared statics")]
     public class BackupTests
     {
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         [Fact]
         public void StartMakesTheTablesAndAppInfoKeepsValues()
         {
@@ -61,8 +52,8 @@ namespace Program.Tests
             var root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(root);
             var config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.ini");
-            using (var storage = new UpYunServer.Server(root, "bucket", "op", "pw", FreePort()))
-            using (var gateway = new SoaGateway.Gateway(FreePort()))
+            using (var storage = new UpYunServer.Server(root, "bucket", "op", "pw", LoopbackHttp.FreePort()))
+            using (var gateway = new SoaGateway.Gateway(LoopbackHttp.FreePort()))
             {
                 File.WriteAllText(config, "[UpYun]\nbucket=bucket\noperator=op\npassword=pw\nhost=" + storage.Url + "\n");
                 try

@@ -155,10 +155,7 @@ namespace Program.Tests
         [Fact]
         public void SoaClientSendsItsHeadersAndReportsFailures()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = LoopbackHttp.FreePort();
             using (var gateway = new SoaGateway.Gateway(port))
             {
                 var soa = SoaClient.Get();

@@ -107,10 +107,7 @@ namespace Program.Tests
             var http = new HttpTcpClient();
             Assert.Throws<TlsFatalAlert>(() => http.Get($"https://127.0.0.1:{Serve(MakeCertificate())}/"));
 
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = LoopbackHttp.FreePort();
             Assert.Throws<SocketException>(() => http.Get($"https://127.0.0.1:{port}/"));
         }
     }

@@ -15,13 +15,19 @@ namespace Program.Tests
         private readonly HttpListener listener = new HttpListener();
         public readonly string Url;
 
-        public LoopbackHttp(Func<HttpListenerRequest, string, (int, string)> handler)
+        /// <summary>A loopback port that nothing listens on now.</summary>
+        public static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Url = $"http://127.0.0.1:{port}/";
+            return port;
+        }
+
+        public LoopbackHttp(Func<HttpListenerRequest, string, (int, string)> handler)
+        {
+            Url = $"http://127.0.0.1:{FreePort()}/";
             listener.Prefixes.Add(Url);
             listener.Start();
             new Thread(() =>

@@ -21,10 +21,7 @@ namespace Program.Tests
         {
             Directory.CreateDirectory(root);
             Directory.CreateDirectory(local);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = LoopbackHttp.FreePort();
             server = new UpYunServer.Server(root, "bucket", "op", "secret", port);
         }
 
