@@ -24,6 +24,14 @@ namespace TaxBrowser.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8091/attachment?attaid=")]
+        public string PdfBaseAddress {
+            get {
+                return ((string)(this["PdfBaseAddress"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Ca")]
         public string Apptype {
             get {
