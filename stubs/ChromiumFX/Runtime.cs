@@ -135,17 +135,8 @@ namespace Chromium
 
         public CfxLifeSpanHandler AskLifeSpanHandler() => Ask<CfxLifeSpanHandler, CfxGetLifeSpanHandlerEventArgs>(GetLifeSpanHandler, this);
         public CfxRequestHandler AskRequestHandler() => Ask<CfxRequestHandler, CfxGetRequestHandlerEventArgs>(GetRequestHandler, this);
-        public CfxContextMenuHandler AskContextMenuHandler() => Ask<CfxContextMenuHandler, CfxGetContextMenuHandlerEventArgs>(GetContextMenuHandler, this);
-        public CfxLoadHandler AskLoadHandler() => Ask<CfxLoadHandler, CfxGetLoadHandlerEventArgs>(GetLoadHandler, this);
-        public CfxDisplayHandler AskDisplayHandler() => Ask<CfxDisplayHandler, CfxGetDisplayHandlerEventArgs>(GetDisplayHandler, this);
-        public CfxDownloadHandler AskDownloadHandler() => Ask<CfxDownloadHandler, CfxGetDownloadHandlerEventArgs>(GetDownloadHandler, this);
-        public CfxDragHandler AskDragHandler() => Ask<CfxDragHandler, CfxGetDragHandlerEventArgs>(GetDragHandler, this);
-        public CfxDialogHandler AskDialogHandler() => Ask<CfxDialogHandler, CfxGetDialogHandlerEventArgs>(GetDialogHandler, this);
         public CfxFindHandler AskFindHandler() => Ask<CfxFindHandler, CfxGetFindHandlerEventArgs>(GetFindHandler, this);
         public CfxFocusHandler AskFocusHandler() => Ask<CfxFocusHandler, CfxGetFocusHandlerEventArgs>(GetFocusHandler, this);
-        public CfxGeolocationHandler AskGeolocationHandler() => Ask<CfxGeolocationHandler, CfxGetGeolocationHandlerEventArgs>(GetGeolocationHandler, this);
-        public CfxJsDialogHandler AskJsDialogHandler() => Ask<CfxJsDialogHandler, CfxGetJsDialogHandlerEventArgs>(GetJsDialogHandler, this);
-        public CfxKeyboardHandler AskKeyboardHandler() => Ask<CfxKeyboardHandler, CfxGetKeyboardHandlerEventArgs>(GetKeyboardHandler, this);
     }
 }
 
