@@ -65,8 +65,8 @@ namespace DalraRia
                 ID = "<MIROTO_APP_ID>";
                 ACTION = "";
 
-                // Repeats the switch from the Conf constructor; the KEY, URL and ACTION set above
-                // are kept only when it matches.
+                // Repeats the switch from the Conf constructor; the KEY set above is kept only when
+                // it matches.
                 bool matched = Application.Current.Properties.Contains("MODE")
                     && Application.Current.Properties["MODE"].ToString() == "TEST";
                 if (!matched)
@@ -75,6 +75,10 @@ namespace DalraRia
                     URL = "";
                     ACTION = "";
                 }
+                // The gateway's address and action come from config.ini, as Conf's other addresses.
+                string section = matched ? "TEST" : "ZS";
+                URL = Tools.CfgHelper.GetAppConfig(section, "MIROTO_URL") ?? URL;
+                ACTION = Tools.CfgHelper.GetAppConfig(section, "MIROTO_ACTION") ?? ACTION;
             }
         }
     }

@@ -1,4 +1,7 @@
+using System;
 using System.Diagnostics;
+using System.Linq;
+using System.Xml.Linq;
 using System.Runtime.CompilerServices;
 
 
@@ -41,9 +44,23 @@ namespace DalraRia.Miroto
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static AcceptPack ParseAcceptPack(string xml)
 		{
-			// Returns null for any xml, including null or empty input, so callers must check
-			// before reading fields.
-			return null;
+			// Returns null for null or empty input, so callers must check before reading fields.
+			// Each field is the text of the element of its name, wherever it stands.
+			if (string.IsNullOrEmpty(xml))
+				return null;
+			XDocument doc = XDocument.Parse(xml);
+			Func<string, string> field = name => doc.Descendants(name).Select(e => e.Value).FirstOrDefault();
+			return new AcceptPack
+			{
+				DEALID = field("DEALID"),
+				BODYTYPE = field("BODYTYPE"),
+				INTERFACEID = field("INTERFACEID"),
+				SERVICEVEASYN = field("SERVICEVEASYN"),
+				SERVICEVERSION = field("SERVICEVERSION"),
+				RESULT_CODE = field("RESULT_CODE"),
+				RESULT_MSG = field("RESULT_MSG"),
+				BODY = field("BODY")
+			};
 		}
 
 		public string DEALID

@@ -1,6 +1,8 @@
 using DalraRia.Miroto.RequestYwbw;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using SOLMEREN.Tools;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Web;
 
@@ -8,34 +10,60 @@ namespace DalraRia.Miroto
 {
     public abstract class MirotoClient
     {
+        /// <summary>
+        /// Posts the pack's JSON to the gateway at Conf.MIROTO.URL and reads its XML reply.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static AcceptPack Send<T>(RequestPack<T> send) {
-            return default(AcceptPack);
+            send.GenerateYwbw();
+            var heads = new Dictionary<string, string> { { "Content-Type", "application/json;charset=UTF-8" } };
+            return AcceptPack.ParseAcceptPack(new HttpSystemWebRequest().Post(Conf.MIROTO.URL, JsonConvert.SerializeObject(send), heads));
         }
 
+        private static AcceptPack Send<T>(string nsrsbh, string sbmm, T ywbw) {
+            var pack = RequestPack<T>.CreatePack(nsrsbh, sbmm);
+            pack.RequestBody.YwbwObj = ywbw;
+            return Send(pack);
+        }
+
+        /// <summary>
+        /// 纳税人基础信息查询
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static AcceptPack JCXXCX(string nsrsbh, string sbmm, string ssqq, string ssqz) {
-            return default(AcceptPack);
+            return Send(nsrsbh, sbmm, new PUBLIC_NSRSJXXCX { NSRSBH = nsrsbh, SSSQQ = ssqq, SSSQZ = ssqz });
         }
 
+        /// <summary>
+        /// 申报情况查询
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static AcceptPack SBQKCX(string nsrsbh, string sbmm, string sbzlid, string ssqq, string ssqz) {
-            return default(AcceptPack);
+            return Send(nsrsbh, sbmm, new PUBLIC_SBQKCX { nsrsbh = nsrsbh, sbzlid = sbzlid, skssqq = ssqq, skssqz = ssqz });
         }
 
+        /// <summary>
+        /// 申报作废; PUBLIC_SBZF carries no form id, so sbzlid is not sent.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static AcceptPack SBZF(string nsrsbh, string sbmm, string YZPZXH, string sbzlid) {
-            return default(AcceptPack);
+            return Send(nsrsbh, sbmm, new PUBLIC_SBZF { YZPZXH = YZPZXH });
         }
 
+        /// <summary>
+        /// 一表清册查询
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static AcceptPack YSBQCCX(string nsrsbh, string sbmm, string nd, string yf) {
-            return default(AcceptPack);
+            return Send(nsrsbh, sbmm, new PUBLIC_YSBQCCX { NSRSBH = nsrsbh, ND = nd, YF = yf });
         }
 
+        /// <summary>
+        /// 一表未申报查询
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static AcceptPack YSBWSBCX(string nsrsbh, string sbmm, string nd, string yf) {
-            return default(AcceptPack);
+            return Send(nsrsbh, sbmm, new PUBLIC_YSBWSBCX { NSRSBH = nsrsbh, ND = nd, YF = yf });
         }
 	}
 }

@@ -23,9 +23,12 @@ namespace DalraRia.Miroto
         /// </summary>
         [JsonIgnore]
         public T YwbwObj { get; set; }
+        /// <summary>
+        /// Ywbw is YwbwObj's JSON, compressed (ZipUtil).
+        /// </summary>
         public void GenerateYwbw()
         {
-
+            Ywbw = ZipUtil.zipEncode(JsonConvert.SerializeObject(YwbwObj), true);
         }
     }
 }

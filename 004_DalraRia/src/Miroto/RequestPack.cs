@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System;
 
 namespace DalraRia.Miroto
 {
@@ -8,11 +9,19 @@ namespace DalraRia.Miroto
     public class RequestPack<T>
     {
         /// <summary>
-        /// Both arguments are unused; the pack returned has every property null.
+        /// A pack for the request type T: its service id and sign from the PackType of T's name,
+        /// the client id and action from Conf.MIROTO, and the taxpayer's login.
         /// </summary>
         public static RequestPack<T> CreatePack(string name, string pwd)
         {
-            return new RequestPack<T>();
+            var config = PackServiceidActionConfig.Get((PackType)Enum.Parse(typeof(PackType), typeof(T).Name));
+            return new RequestPack<T>
+            {
+                Serviceid = config.ServiceID,
+                Clientid = Conf.MIROTO.ID,
+                UUID = Guid.NewGuid().ToString("N"),
+                RequestBody = new RequestBody<T> { Action = Conf.MIROTO.ACTION, Sign = config.Sign, Name = name, PWD = pwd }
+            };
         }
         public string Body { get; set; }
         public string Serviceid { get; set; }
@@ -30,9 +39,13 @@ namespace DalraRia.Miroto
         /// </summary>
         [JsonIgnore]
         public RequestBody<T> RequestBody { get; set; }
+        /// <summary>
+        /// Body is the request body's JSON, encrypted with Conf.MIROTO.KEY.
+        /// </summary>
         public void GenerateYwbw()
         {
-
+            RequestBody.GenerateYwbw();
+            Body = EncryptDecrypt.encode(JsonConvert.SerializeObject(RequestBody), Conf.MIROTO.KEY);
         }
     }
 }
