@@ -87,7 +87,7 @@ namespace MirotoGateway
                         body = Handle(type, Regex.Match((string)request["sign"], @"\d+").Value, user, ywbw).ToString(Formatting.None);
                     }
                 }
-                catch (Exception ex) when (ex is Refused || ex is JsonException || ex is FormatException)
+                catch (Exception ex)
                 {
                     code = "99";
                     message = ex.Message;
