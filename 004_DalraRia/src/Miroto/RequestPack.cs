@@ -9,12 +9,12 @@ namespace DalraRia.Miroto
     public class RequestPack<T>
     {
         /// <summary>
-        /// A pack for the request type T: its service id and sign from the PackType of T's name,
-        /// the client id and action from Conf.MIROTO, and the taxpayer's login.
+        /// A pack for the request type T: its service id and sign from T's attribute, the client id
+        /// and action from Conf.MIROTO, and the taxpayer's login.
         /// </summary>
         public static RequestPack<T> CreatePack(string name, string pwd)
         {
-            var config = PackServiceidActionConfig.Get((PackType)Enum.Parse(typeof(PackType), typeof(T).Name));
+            var config = (PackServiceidActionConfigItemAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(PackServiceidActionConfigItemAttribute), false);
             return new RequestPack<T>
             {
                 Serviceid = config.ServiceID,
