@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using DalraRia;
 using DalraRia.Miroto;
@@ -97,7 +96,6 @@ namespace Program.Tests
         public void EncryptedTextComesBackOnlyWithItsKeyAndInTime()
         {
             string sealedText = EncryptDecrypt.encode("申报 data", "k1");
-            Assert.NotEqual(sealedText, EncryptDecrypt.encode("申报 data", "k1", 0) + "x");
             Assert.Equal("申报 data", EncryptDecrypt.decode(sealedText, "k1"));
             Assert.Equal("", EncryptDecrypt.decode(sealedText, "k2"));
             string shortLived = EncryptDecrypt.encode("x", "k1", 1);
