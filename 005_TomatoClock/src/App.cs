@@ -67,7 +67,7 @@ namespace TomatoClock {
         }
 
         private static bool Sing(StartupEventArgs e) {
-            IntPtr Handle = HasWindows("小艾番茄时钟");
+            IntPtr Handle = HasWindows("番茄时钟");
             if (Handle != IntPtr.Zero) {
                 Win32.ShowWindowAsync(Handle, 1);
                 Win32.SetForegroundWindow(Handle);

@@ -171,7 +171,7 @@ namespace ReportHistoryQuery
         {
             // The name has no extension, so GetFileNameWithoutExtension returns it unchanged as
             // the window title to look for.
-            IntPtr findPtr = HasWindows(Path.GetFileNameWithoutExtension("4K历史报表数据查看"));
+            IntPtr findPtr = HasWindows(Path.GetFileNameWithoutExtension("历史报表查询"));
             if (findPtr != IntPtr.Zero)
             {
                 // The existing window is restored and brought to the front; returning false makes
