@@ -83,7 +83,8 @@ namespace Chromium
         }
 
         /// <summary>
-        /// Returns null for every pointer, so callers must null-check the result.
+        /// The focus handler that ptr is the handle of, or null when it is none, so callers must
+        /// null-check the result.
         /// </summary>
         internal static CfxFocusHandler FromNative(IntPtr ptr)
         {

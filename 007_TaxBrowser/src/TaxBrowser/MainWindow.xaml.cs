@@ -26,7 +26,7 @@ namespace TaxBrowser
         {
             InitializeComponent();
             BrowserTabs.OnActive += ShowBrowser;
-            BrowserTabs.OnClose += index => CloseRemovedBrowsers();
+            BrowserTabs.OnClose += CloseRemovedBrowsers;
             BrowserTabs.OnRef += Reload;
             Closed += (s, e) => Start.Exit();
             BrowserTabs.AddTab("/images/logos/favicon.ico", "首页").SetUrl(App.HttpClient.GetAddress());
@@ -98,9 +98,10 @@ namespace TaxBrowser
         }
 
         /// <summary>
-        /// Disposes the browsers of tabs no longer in the strip.
+        /// Disposes the browsers of tabs no longer in the strip; when the active tab was closed, the
+        /// one now at its place (else the last) is activated as a click on it would.
         /// </summary>
-        private void CloseRemovedBrowsers()
+        private void CloseRemovedBrowsers(int index)
         {
             var open = BrowserTabs.Tabs.Children.OfType<BrowserTabItem>().ToList();
             foreach (var tab in browsers.Keys.Where(t => !open.Contains(t)).ToList())
@@ -113,6 +114,8 @@ namespace TaxBrowser
                 browser.Item1.Dispose();
                 browsers.Remove(tab);
             }
+            if (open.Count > 0 && !open.Any(t => t.setTagState))
+                ShowBrowser(Math.Min(Math.Max(index, 0), open.Count - 1));
         }
 
         /// <summary>

@@ -18,8 +18,8 @@ namespace Chromium.WebBrowser
         internal ChromiumWebBrowser browser;
         internal LifeSpanHandler lifeSpanHandler;
         /// <summary>
-        /// The life-span and request handlers use this program's own types. Every other handler
-        /// field is a plain ChromiumFX type and is private.
+        /// The life-span handler uses this program's own type; the request handler, internal like it,
+        /// is a plain ChromiumFX type, as is every other handler field, which is private.
         /// </summary>
         internal CfxRequestHandler requestHandler;
         private CfxContextMenuHandler contextMenuHandler;

@@ -41,9 +41,6 @@ namespace TaxBrowser.Controls
         /// <summary>
         /// 计算宽度
         /// </summary>
-        /// <summary>
-        /// Numbers the tabs by their place in the strip and shares its width out among them.
-        /// </summary>
         public void ResetIndex()
         {
             int index = 0;

@@ -152,11 +152,15 @@ namespace TaxBrowser.Print
         }
 
         /// <summary>
-        /// The .html pages of the folder, in name order and copies times over, as one PDF.
+        /// The .html pages of the folder, in name order and copies times over, as one PDF; the text
+        /// in the Chinese font that iTextSharp carries.
         /// </summary>
         public void ToPdf(string pdfPath)
         {
             var pages = Directory.GetFiles(path, "*.html").OrderBy(f => f).ToList();
+            var style = new StyleSheet();
+            style.LoadTagStyle("body", "face", "STSong-Light");
+            style.LoadTagStyle("body", "encoding", "UniGB-UCS2-H");
             using (var output = new FileStream(pdfPath, FileMode.Create))
             {
                 var doc = new Document(PageSize.A4);
@@ -166,7 +170,7 @@ namespace TaxBrowser.Print
                     foreach (var page in pages)
                     {
                         doc.NewPage();
-                        foreach (IElement element in HtmlWorker.ParseToList(new StringReader(File.ReadAllText(page, Encoding.UTF8)), new StyleSheet()))
+                        foreach (IElement element in HtmlWorker.ParseToList(new StringReader(File.ReadAllText(page, Encoding.UTF8)), style))
                             doc.Add(element);
                     }
                 doc.Close();
@@ -201,9 +205,9 @@ namespace TaxBrowser.Print
 namespace Core.Print
 {
     /// <summary>
-    /// A report PDF: the title, then the detail rows (a JSON array of objects) as a table. The
-    /// first setting file gives the page (PageSize A4/A3, Landscape true/false), the second the
-    /// columns, one field=heading line each, in order.
+    /// A report PDF: the title, then the detail rows (a JSON array of objects) as a table, in the
+    /// Chinese font. The first setting file gives the page (PageSize A4/A3, Landscape true/false),
+    /// the second the columns, one field=heading line each, in order.
     /// </summary>
     public class PdfReport
     {
@@ -218,10 +222,10 @@ namespace Core.Print
         }
 
         /// <summary>
-        /// Writes &lt;title&gt;.pdf into the folder; the page count and the file, or 0 and null when the
-        /// settings or the detail cannot be read.
+        /// Writes the PDF to file; the page count and the file, or 0 and null when the settings or
+        /// the detail cannot be read.
         /// </summary>
-        public Tuple<int, string> Export(string folder)
+        public Tuple<int, string> Export(string file)
         {
             try
             {
@@ -231,21 +235,21 @@ namespace Core.Print
                     page = page.Rotate();
                 var columns = File.ReadAllLines(columnIni).Where(l => l.IndexOf('=') > 0)
                     .Select(l => Tuple.Create(l.Substring(0, l.IndexOf('=')).Trim(), l.Substring(l.IndexOf('=') + 1).Trim())).ToList();
-                Directory.CreateDirectory(folder);
-                var file = Path.Combine(folder, title + ".pdf");
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+                var font = new Font(BaseFont.CreateFont("STSong-Light", "UniGB-UCS2-H", BaseFont.NOT_EMBEDDED));
                 int pages;
                 using (var output = new FileStream(file, FileMode.Create))
                 {
                     var doc = new Document(page);
                     var writer = PdfWriter.GetInstance(doc, output);
                     doc.Open();
-                    doc.Add(new Paragraph(title));
+                    doc.Add(new Paragraph(title, font));
                     var table = new PdfPTable(columns.Count) { WidthPercentage = 100 };
                     foreach (var column in columns)
-                        table.AddCell(column.Item2);
+                        table.AddCell(new Phrase(column.Item2, font));
                     foreach (var row in rows)
                         foreach (var column in columns)
-                            table.AddCell((string)row[column.Item1] ?? "");
+                            table.AddCell(new Phrase((string)row[column.Item1] ?? "", font));
                     doc.Add(table);
                     pages = writer.PageNumber;
                     doc.Close();

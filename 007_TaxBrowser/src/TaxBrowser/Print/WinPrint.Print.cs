@@ -6,7 +6,7 @@ namespace TaxBrowser.Print
     public partial class WinPrint
     {
         /// <summary>
-        /// Sends the exported report to the printer of the print settings.
+        /// Sends printFilePath, the report that the export wrote, to the printer of the print settings.
         /// </summary>
         private void 画面显示打印134()
         {

@@ -75,6 +75,9 @@ namespace TaxBrowser.Print {
                 return;
             }
 
+            if (Test是否允许打印 && PDFFileCreate) {
+                画面显示打印134();
+            }
             this.Close();
         }
 
@@ -128,7 +131,8 @@ namespace TaxBrowser.Print {
 
 
                 }
-                if (Test是否允许打印) {
+                // After an export, printing waits for it (BackgroundWorker_RunWorkerCompleted).
+                else if (Test是否允许打印) {
                     画面显示打印134();
                 }
                 #endregion
@@ -153,7 +157,7 @@ namespace TaxBrowser.Print {
                         // A null Item2 counts as a failed export. In that case automatic closing
                         // is switched off before the window is closed.
                         if (pdfRes.Item2 != null) {
-
+                            PDFFileCreate = true;
                         }
                         else {
                             HandyControl.Controls.Growl.Error("PDF文件生成失败", "WinPrint");

@@ -172,11 +172,8 @@ namespace TaxBrowser.Print
                     //序列化12306小票排版
                     if (xmlPrint) new Train12306Layout().Do(this.downpdfPath);
 
-                    // The path is replaced with a new name before conversion, so printFilePath
-                    // points to the converted output, not to the decoded file.
-                    this.printFilePath=this.downpdfPath = this.downOnprintdir + "\\pdf\\" + Guid.NewGuid().ToString("N") + ".pdf";
-
-                    PDFHelper.From(this.htmlDir, 1).ToPdf(downpdfPath);
+                    // The decoded file (laid out above for a 12306 ticket) is what is printed.
+                    this.printFilePath = this.downpdfPath;
 
                     this.PDFFileCreate = true;
                     this.Dispatcher.Invoke(()=> this.TextBlock_Message.Text = "下载pdf Ok 3/5 "); 
