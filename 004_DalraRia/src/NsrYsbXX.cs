@@ -81,6 +81,12 @@ namespace DalraRia
         private string nsrsbhList = null;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string id = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string shxydm = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string nsrzt = null;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string nsrType = null;
         /// <summary>
         /// This is the only field with a non-null initial value, so code reading YHSSBXX on a fresh
         /// instance gets an empty list rather than null.
@@ -648,25 +654,64 @@ namespace DalraRia
         }
 
         /// <summary>
-        /// This list is kept out of JSON in both directions, so deserializing a record never fills
-        /// it and serializing never sends it. It starts as an empty list, but the setter accepts
-        /// null, so callers reading it should not assume it is non-null once it has been assigned.
-        /// </summary>
-        /// <summary>
         /// 统一社会信用代码
         /// </summary>
         [JsonProperty("shxydm")]
-        public string SHXYDM { get; set; }
+        public string SHXYDM
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return shxydm;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                shxydm = value;
+            }
+        }
+
         /// <summary>
         /// 纳税人状态代码
         /// </summary>
         [JsonProperty("nsrzt")]
-        public string NSRZT { get; set; }
+        public string NSRZT
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return nsrzt;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                nsrzt = value;
+            }
+        }
+
         /// <summary>
         /// 纳税人类型，如"一般纳税人"
         /// </summary>
         [JsonProperty("nsrType")]
-        public string NsrType { get; set; }
+        public string NsrType
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return nsrType;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                nsrType = value;
+            }
+        }
+
+        /// <summary>
+        /// This list is kept out of JSON in both directions, so deserializing a record never fills
+        /// it and serializing never sends it. It starts as an empty list, but the setter accepts
+        /// null, so callers reading it should not assume it is non-null once it has been assigned.
+        /// </summary>
         [JsonIgnore]
         public List<SBXX> YHSSBXX
         {

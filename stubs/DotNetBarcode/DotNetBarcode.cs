@@ -20,8 +20,17 @@ public class DotNetBarcode
         {
             var png = new PngByteQRCode(data).GetGraphic(1);
             using (var image = System.Drawing.Image.FromStream(new MemoryStream(png)))
-            using (var scaled = new System.Drawing.Bitmap(image, width, height))
+            using (var scaled = new System.Drawing.Bitmap(width, height))
+            {
+                // Each module stays a block of whole black or white pixels (no smoothing).
+                using (var graphics = System.Drawing.Graphics.FromImage(scaled))
+                {
+                    graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                    graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
+                    graphics.DrawImage(image, 0, 0, width, height);
+                }
                 scaled.Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+            }
         }
     }
 }

@@ -172,7 +172,8 @@ namespace HandyControl.Controls
         {
             base.OnTextChanged(e);
             DateTime typed;
-            if (!settingText && DateTime.TryParse(Text, out typed))
+            // Only a whole value in the format is taken; the text stays as typed until then.
+            if (!settingText && DateTime.TryParseExact(Text, DateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out typed))
                 SelectedDateTime = typed;
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the UpYun REST storage (a server that cannot be had here): an HttpListener on
 // loopback that keeps the files of one bucket in a folder and serves what UpYunClient uses.
 //   every request: Authorization "UpYun op:md5(METHOD&/bucket/path&Date&Content-Length&md5(password))", else 401
-//   GET folder -> {"files":[{"name","type","length","last_modified"}]}; GET file -> its bytes; missing -> 404
+//   GET folder -> {"files":[{"name","type","length","last_modified"}]} in name order; GET file -> its bytes; missing -> 404
 //   POST with folder:true -> makes the folder; PUT -> stores the file (folders made as needed)
 //   PUT with X-Upyun-Multi-Stage initiate/upload/complete -> the upload in parts (X-Upyun-Next-Part-Id, -1 at the end)
 //   DELETE -> removes the file or folder
@@ -83,7 +83,7 @@ namespace UpYunServer
                     if (Directory.Exists(local))
                         Reply(response, 200, new
                         {
-                            files = new DirectoryInfo(local).GetFileSystemInfos().Select(f => new
+                            files = new DirectoryInfo(local).GetFileSystemInfos().OrderBy(f => f.Name, StringComparer.Ordinal).Select(f => new
                             {
                                 name = f.Name,
                                 type = f is DirectoryInfo ? "folder" : "file",

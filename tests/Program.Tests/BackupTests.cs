@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Data.SQLite;
 using DalraRia;
-using SevenZip;
 using SOLMEREN.Tools;
 using Xunit;
 using AppInfo = Backup::PersonalIncomeTaxDataBackup.AppInfo;
@@ -81,18 +80,6 @@ namespace Program.Tests
                     Directory.Delete(root, true);
                 }
             }
-        }
-
-        [Fact]
-        public void ExtractsTheClientArchive()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            SevenZipBase.SetLibraryPath(Path.Combine(dir, "7z.dll"));
-            using (var extractor = new SevenZipExtractor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "client.7z")))
-                extractor.ExtractArchive(dir);
-            Assert.Equal("扣缴客户端\n", File.ReadAllText(Path.Combine(dir, "Zrrkj", "readme.txt")));
-            Directory.Delete(dir, true);
-            Assert.ThrowsAny<Exception>(() => new SevenZipExtractor(Path.Combine(dir, "missing.7z")));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using DalraRia;
 using DalraRia.Miroto;
@@ -25,7 +26,8 @@ namespace Program.Tests
             File.WriteAllText(config, "[ZS]\nSOA_HOST=http://live/\n[TEST]\nSOA_HOST=http://test/\nUSER_TOKEN=t1\nMIROTO_URL=" + Gateway.Url + "\nMIROTO_ACTION=a1\n");
             try
             {
-                Assert.NotNull(Conf.SOA_HOST + Conf.MIROTO.URL);
+                RuntimeHelpers.RunClassConstructor(typeof(Conf).TypeHandle);
+                RuntimeHelpers.RunClassConstructor(typeof(Conf.MIROTO).TypeHandle);
             }
             finally
             {
@@ -64,32 +66,32 @@ namespace Program.Tests
         [Fact]
         public void AFilingIsDueSubmittedQueriedAndVoided()
         {
-            var init = RequestPack<ZZS_XGMNSR_INIT>.CreatePack("913201", "pw");
-            init.RequestBody.YwbwObj = new ZZS_XGMNSR_INIT { nsrsbh = "913201", sbzlid = "10102", skssqq = "2026-10-01", skssqz = "2026-12-31" };
+            var init = RequestPack<ZZS_YBNSR_INIT>.CreatePack("913201", "pw");
+            init.RequestBody.YwbwObj = new ZZS_YBNSR_INIT { nsrsbh = "913201", sbzlid = "10101", skssqq = "2026-10-01", skssqz = "2026-12-31" };
             var opened = MirotoClient.Send(init);
             Assert.Equal(init.UUID, opened.DEALID);
-            Assert.Equal("FW_DZSWJ_ZZSXGM_CSH", opened.INTERFACEID);
-            Assert.Equal("10102", (string)Assert.Single(Body(MirotoClient.YSBWSBCX("913201", "pw", "2026", "12")))["sbzlid"]);
+            Assert.Equal("FW_DZSWJ_ZZSYBNSR_CSH", opened.INTERFACEID);
+            Assert.Equal("10101", (string)Assert.Single(Body(MirotoClient.YSBWSBCX("913201", "pw", "2026", "12")))["sbzlid"]);
 
-            var submit = RequestPack<ZZS_XGMNSR_COMMIT>.CreatePack("913201", "pw");
-            submit.RequestBody.YwbwObj = new ZZS_XGMNSR_COMMIT
+            var submit = RequestPack<ZZS_YBNSR_COMMIT>.CreatePack("913201", "pw");
+            submit.RequestBody.YwbwObj = new ZZS_YBNSR_COMMIT
             {
-                Pars = new Sb_Submit_Pars { nsrsbh = "913201", sbzlid = "10102", skssqq = "2026-10-01", skssqz = "2026-12-31" },
+                Pars = new Sb_Submit_Pars { nsrsbh = "913201", sbzlid = "10101", skssqq = "2026-10-01", skssqz = "2026-12-31" },
                 Datas = new { xse = 1000 }
             };
             string yzpzxh = (string)Body(MirotoClient.Send(submit))["yzpzxh"];
             Assert.Empty(Body(MirotoClient.YSBWSBCX("913201", "pw", "2026", "12")));
-            var filed = Assert.Single(Body(MirotoClient.SBQKCX("913201", "pw", "10102", "2026-10-01", "2026-12-31")));
+            var filed = Assert.Single(Body(MirotoClient.SBQKCX("913201", "pw", "10101", "2026-10-01", "2026-12-31")));
             Assert.Equal(1000, (int)filed["datas"]["xse"]);
             Assert.Equal(yzpzxh, (string)Assert.Single(Body(MirotoClient.YSBQCCX("913201", "pw", "2026", "12")))["yzpzxh"]);
             Assert.Single(Body(MirotoClient.JCXXCX("913201", "pw", "2026-01-01", "2026-12-31"))["SBXX"]);
 
-            Body(MirotoClient.SBZF("913201", "pw", yzpzxh, "10102"));
-            Assert.Empty(Body(MirotoClient.SBQKCX("913201", "pw", "10102", "2026-10-01", "2026-12-31")));
-            var again = MirotoClient.SBZF("913201", "pw", yzpzxh, "10102");
+            Body(MirotoClient.SBZF("913201", "pw", yzpzxh, "10101"));
+            Assert.Empty(Body(MirotoClient.SBQKCX("913201", "pw", "10101", "2026-10-01", "2026-12-31")));
+            var again = MirotoClient.SBZF("913201", "pw", yzpzxh, "10101");
             Assert.Equal("99", again.RESULT_CODE);
             Assert.Contains(yzpzxh, again.RESULT_MSG);
-            Assert.Equal("99", MirotoClient.SBQKCX("913201", "other", "10102", "2026-10-01", "2026-12-31").RESULT_CODE);
+            Assert.Equal("99", MirotoClient.SBQKCX("913201", "other", "10101", "2026-10-01", "2026-12-31").RESULT_CODE);
         }
 
         [Fact]

@@ -57,6 +57,10 @@ namespace Program.Tests
                 Application.DoEvents();
                 Assert.Equal(main.Bounds, glass.Bounds);
 
+                main.Hide();
+                Application.DoEvents();
+                Assert.False(glass.Visible);
+
                 main.Close();
                 Application.DoEvents();
                 Assert.True(glass.IsDisposed);

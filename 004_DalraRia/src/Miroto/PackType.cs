@@ -4,9 +4,9 @@ using System.ComponentModel;
 namespace DalraRia.Miroto
 {
     /// <summary>
-    /// Not used: [PackServiceidActionConfigItem] binds to PackServiceidActionConfigItemAttribute,
-    /// which PackServiceidActionConfig reads. Goes on PackType fields only, at most once per field. Code that reads it gets the service id
-    /// and the handler name for a message type.
+    /// Not used: [PackServiceidActionConfigItem] on PackType's fields binds to
+    /// PackServiceidActionConfigItemAttribute, from which PackServiceidActionConfig reads the
+    /// service id and the handler name for a message type.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
     public class PackServiceidActionConfigFieldItem:Attribute

@@ -107,7 +107,7 @@ namespace SOLMEREN.Tools
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Main_VisibleChanged(object sender, EventArgs e)
         {
-            if (base.Visible == false)
+            if (this.Main.Visible == false)
             {
                 base.Visible = false;
             }
