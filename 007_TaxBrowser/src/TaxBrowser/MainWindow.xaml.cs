@@ -98,8 +98,9 @@ namespace TaxBrowser
         }
 
         /// <summary>
-        /// Disposes the browsers of tabs no longer in the strip; when the active tab was closed, the
-        /// one now at its place (else the last) is activated as a click on it would.
+        /// Disposes the browsers of tabs no longer in the strip. When the active tab was closed, the
+        /// tab now at its place (the last when none is; the first after a close made in code, which
+        /// passes -1) is activated as a click on it would be.
         /// </summary>
         private void CloseRemovedBrowsers(int index)
         {
