@@ -93,6 +93,8 @@ namespace Program.Tests
                 var posted = http.PostJSON($"https://127.0.0.1:{Serve(cert)}/p", "{\"x\":1}");
                 Assert.Equal("POST /p HTTP/1.1", posted["line"]);
                 Assert.Equal("{'x':1}", posted["body"]);
+                // The same trusted certificate does not stand for another host name.
+                Assert.Throws<TlsFatalAlert>(() => http.Get($"https://localhost:{Serve(cert)}/"));
             }
             finally
             {

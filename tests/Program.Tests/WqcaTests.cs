@@ -35,7 +35,8 @@ namespace Program.Tests
                 var first = key.Sign(Encoding.UTF8.GetBytes("申报"));
                 Assert.Equal(20, first.Length);
                 Assert.NotEqual(first, key.Sign(Encoding.UTF8.GetBytes("其他")));
-                Assert.Equal(cert, key.ReadCert(0).Take(cert.Length));
+                Assert.Equal(cert, key.ReadCert(0));
+                Assert.Equal(cert, key.ClientHello());
                 Assert.Equal("OK", key.ErrorMsg());
             }
         }
@@ -47,8 +48,12 @@ namespace Program.Tests
             {
                 key.OpenDevice();
                 key.Login("0000");
+                Assert.Equal("wrong PIN", key.ErrorMsg());
                 Assert.Empty(key.Sign(new byte[] { 1, 2 }));
                 Assert.Equal("not logged in", key.ErrorMsg());
+                var text = new byte[4096];
+                Encoding.GetEncoding(936).GetBytes("口令错误").CopyTo(text, 0);
+                Assert.Equal("口令错误", key.ToGBKString(text));
             }
         }
     }

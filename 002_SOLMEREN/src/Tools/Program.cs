@@ -359,13 +359,13 @@ namespace Tools
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Login(string pwd)
 		{
-			Crypt_Login(hUSBKEY, pwd);
+			hresult = Crypt_Login(hUSBKEY, pwd);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OpenDevice()
 		{
-			Crypt_OpenDevice(out hUSBKEY);
+			hresult = Crypt_OpenDevice(out hUSBKEY);
 		}
 
 		/// <summary>
@@ -405,8 +405,8 @@ namespace Tools
 		public byte[] ReadCert(int type)
 		{
 			var outByte = new byte[4096];
-			hresult = Crypt_ReadCert(hUSBKEY, type, outByte, out var _);
-			return outByte;
+			hresult = Crypt_ReadCert(hUSBKEY, type, outByte, out var cbCert);
+			return outByte.Take(cbCert).ToArray();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] GetCertInfo(byte[] CertInfo, int InfoNum)
@@ -443,7 +443,7 @@ namespace Tools
 		{
 			var pbCert = new byte[4096];
 			hresult = Crypt_ClientHello(hUSBKEY, dwFlags, pbCert, out var cbCert);
-			return pbCert;
+			return pbCert.Take(cbCert).ToArray();
 		}
 		/// <summary>
 		/// 获取设备最后操作的错误信息，该函数可在程序中适时调用。
@@ -482,15 +482,17 @@ namespace Tools
 					gbks = Encoding.GetEncoding(936).GetString(data);
 				}
 				int gbk = (data[len] & 0xFF);
-				if (gbk > 127)
+				if (gbk > 127 && len > 0)
 				{
-					int lc = (256 * gbk + data[len - 1]);
-					c = Encoding.Unicode.GetChars(new byte[] { (byte)(lc & 0xFF), (byte)(lc >> 8) })[0];
+					// A byte above 127 ends a double-byte GBK character whose first byte is before it.
+					c = Encoding.GetEncoding(936).GetChars(new byte[] { data[len - 1], (byte)gbk })[0];
 					len--;
 				}
 				else c = (char)gbk;
 
-				if ((c == 0x3000) || ((gbks != null) && (gbks[len] != c)))
+				// The decoded text holds fewer chars than the buffer has bytes, so each char is
+				// looked for in it rather than at its byte position.
+				if ((c == 0x3000) || ((gbks != null) && (gbks.IndexOf(c) < 0)))
 				{
 					return "";
 				}

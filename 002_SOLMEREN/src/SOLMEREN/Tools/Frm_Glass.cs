@@ -17,8 +17,8 @@ namespace SOLMEREN.Tools
 
         /// <summary>
         /// Hooks the main form's Move, Resize, FormClosed and VisibleChanged events so the overlay
-        /// follows it. The Disposed handler removes these four again, so a main form that outlives
-        /// the overlay no longer calls into it. The anonymous Activated handler is never removed.
+        /// follows it, and Activated so it stays in front. The Disposed handler removes these again,
+        /// so a main form that outlives the overlay no longer calls into it.
         /// </summary>
         public Frm_Glass(Form main)
         {
@@ -30,21 +30,23 @@ namespace SOLMEREN.Tools
             {
                 this.SetBits();
             };
+            // Each time the main form is activated, the overlay is raised again so it stays above
+            // it.
+            EventHandler raise = delegate
+            {
+                base.BringToFront();
+            };
             
             Disposed += delegate
             {
+                main.Activated -= raise;
                 main.Move -= new EventHandler(Main_Move);
                 main.FormClosed -= Main_FormClosed;
                 main.Resize -= new EventHandler(Main_Resize);
                 main.VisibleChanged -= new EventHandler(Main_VisibleChanged);
             };
             
-            // Each time the main form is activated, the overlay is raised again so it stays above
-            // it.
-            main.Activated += delegate
-            {
-                base.BringToFront();
-            };
+            main.Activated += raise;
             main.Move += new EventHandler(Main_Move);
             main.FormClosed += Main_FormClosed;
             main.Resize += new EventHandler(Main_Resize);
@@ -159,6 +161,7 @@ namespace SOLMEREN.Tools
             }
             catch (Exception)
             {
+                bitmap.Dispose();
                 base.Close();
                 return;
             }
@@ -166,7 +169,10 @@ namespace SOLMEREN.Tools
             // overlay is then moved and sized to exactly those bounds so it covers the form.
             graphics.CopyFromScreen(this.Main.Location, new Point(0, 0), this.Main.Size);
             graphics.Dispose();
+            // The picture of the last capture is released once the new one replaces it.
+            Image last = base.BackgroundImage;
             base.BackgroundImage = bitmap;
+            last?.Dispose();
             base.Location = this.Main.Location;
             base.Width = this.Main.Width;
             base.Height = this.Main.Height;

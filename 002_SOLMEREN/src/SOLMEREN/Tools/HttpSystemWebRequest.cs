@@ -146,8 +146,8 @@ namespace SOLMEREN.Tools
             // The byte count of the UTF-8 body replaces any Content-Length passed in heads. It is
             // set before GetRequestStream, as required without write buffering.
             httpWebRequest.ContentLength = (long)bytes.Length;
-            Stream requestStream = httpWebRequest.GetRequestStream();
-            requestStream.Write(bytes, 0, bytes.Length);
+            using (Stream requestStream = httpWebRequest.GetRequestStream())
+                requestStream.Write(bytes, 0, bytes.Length);
             string text;
             using (WebResponse response = httpWebRequest.GetResponse())
             {
@@ -193,8 +193,8 @@ namespace SOLMEREN.Tools
             // The body length replaces any Content-Length from heads and must be set before the
             // stream is opened.
             httpWebRequest.ContentLength = (long)data.Length;
-            Stream requestStream = httpWebRequest.GetRequestStream();
-            requestStream.Write(data, 0, data.Length);
+            using (Stream requestStream = httpWebRequest.GetRequestStream())
+                requestStream.Write(data, 0, data.Length);
             string text;
             using (WebResponse response = httpWebRequest.GetResponse())
             {
@@ -209,8 +209,8 @@ namespace SOLMEREN.Tools
         {
             HttpWebRequest httpWebRequest = this.CreateRequest(url, "POST", heads);
             httpWebRequest.ContentLength = (long)data.Length;
-            Stream requestStream = httpWebRequest.GetRequestStream();
-            requestStream.Write(data, 0, data.Length);
+            using (Stream requestStream = httpWebRequest.GetRequestStream())
+                requestStream.Write(data, 0, data.Length);
             string text;
             using (WebResponse response = httpWebRequest.GetResponse())
             {

@@ -68,7 +68,7 @@ namespace SOLMEREN.Tools
         }
         /// <summary>
         /// Sends one request on a new socket, over TLS (MyTlsClient, which checks the server's
-        /// chain) for https, and returns the reply body.
+        /// chain and host name) for https, and returns the reply body.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string Process_b(string verb, string url, byte[] data, Dictionary<string, string> heads)
@@ -87,7 +87,7 @@ namespace SOLMEREN.Tools
                 if (uri.Scheme == Uri.UriSchemeHttps)
                 {
                     tls = new TlsClientProtocol(stream, new Org.BouncyCastle.Security.SecureRandom());
-                    tls.Connect(new MyTlsClient());
+                    tls.Connect(new MyTlsClient(hostname));
                     stream = tls.Stream;
                 }
                 try

@@ -18,23 +18,23 @@ namespace SOLMEREN.Tools
     {
         #region privates
 
-        private string m_fileName;
+        private string m_logDir;
+        // Today's file, so a long-running process starts a new file each day.
+        private string m_fileName => m_logDir == null ? null : m_logDir + $"log-{DateTime.Now.ToString("yyyyMMdd")}.txt";
         #endregion
 
         #region publics
 
         public SolmerenTextListener(string dir = null)
         {
-            // Any failure here is swallowed, leaving m_fileName null so later writes fail.
+            // Any failure here is swallowed, leaving m_logDir null so later writes fail.
             try
             {
                 var logDir = (dir ?? AppDomain.CurrentDomain.BaseDirectory) + @"\Logs\";
                 if (!Directory.Exists(logDir))
                     Directory.CreateDirectory(logDir);
 
-                // The date is fixed at construction, so a long-running process keeps writing to
-                // the first day's file.
-                m_fileName = logDir + $"log-{DateTime.Now.ToString("yyyyMMdd")}.txt";
+                m_logDir = logDir;
             }
             catch { }
         }
