@@ -23,6 +23,8 @@ namespace Program.Tests
             Assert.Equal(path, CfxRuntime.LibCefDirPath);
             Assert.Equal(Path.Combine(path, "Cache"), CfxRuntime.LocalBrowserCachePath);
             Assert.True(CfxRuntime.Schemes.ContainsKey("mydocument://qqq"));
+            ChromiumConfig.Init();
+            Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Chrome", "Cache"), CfxRuntime.LocalBrowserCachePath);
             var hand = new SchemeHand(null);
             ChromiumConfig.RegisterScheme("tax", hand);
             Assert.Same(hand, CfxRuntime.Schemes["tax://"]);
@@ -83,7 +85,7 @@ namespace Program.Tests
             buffer.WriteStringArray(new[] { "a", "b" });
             buffer.WriteStringList(new List<string> { "c" });
             buffer.WriteInts(new[] { 1, 2 });
-            buffer.WriteBytes(new byte[] { 9 });
+            buffer.WriteBytes(new byte[] { 9, 8 });
             buffer.WriteDateTime(when);
             buffer.WriteColor(CfxColor.FromArgb(1, 2, 3, 4));
 
@@ -96,7 +98,7 @@ namespace Program.Tests
             Assert.Equal(new[] { "a", "b" }, buffer.ReadStringArray());
             Assert.Equal(new List<string> { "c" }, buffer.ReadStringList());
             Assert.Equal(new[] { 1, 2 }, buffer.ReadInts());
-            Assert.Equal(new byte[] { 9 }, buffer.ReadBytes());
+            Assert.Equal(new byte[] { 9, 8 }, buffer.ReadBytes());
             Assert.Equal(when, buffer.ReadDateTime());
             buffer.ReadColorInto(out var color);
             Assert.Equal(3, color.G);
@@ -106,6 +108,26 @@ namespace Program.Tests
             new StreamBuffer(cut).WriteString("abcdef");
             var truncated = new StreamBuffer(new MemoryStream(cut.ToArray().Take(6).ToArray()));
             Assert.Throws<Exception>(() => truncated.ReadString());
+
+            // A pipe may hand on a message a few bytes at a time.
+            var piped = new StreamBuffer(new OneByteAtATime(stream.ToArray()));
+            Assert.Equal(-7, piped.ReadInt());
+            Assert.Equal(long.MaxValue, piped.ReadLong());
+            Assert.Equal(0.13, piped.ReadDouble());
+            Assert.True(piped.ReadBool());
+            Assert.Equal("申报", piped.ReadString());
+            Assert.Equal(new[] { "a", "b" }, piped.ReadStringArray());
+            piped.ReadStringList();
+            piped.ReadInts();
+            Assert.Equal(new byte[] { 9, 8 }, piped.ReadBytes());
+        }
+
+        /// <summary>A stream that gives at most one byte per read.</summary>
+        private class OneByteAtATime : MemoryStream
+        {
+            public OneByteAtATime(byte[] data) : base(data) { }
+
+            public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 1));
         }
 
         [Fact]

@@ -122,7 +122,7 @@ namespace Chromium
 
         internal static bool AreSameHandle(IntPtr first, IntPtr second)
         {
-            return true;
+            return first == second;
         }
 
         internal static void CopyStateTo(object source, object target)

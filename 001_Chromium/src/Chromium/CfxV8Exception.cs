@@ -103,7 +103,7 @@ namespace Chromium
 
         internal static bool HasPendingError()
         {
-            return true;
+            return lastException != null;
         }
 
         internal static CfxV8Exception CreateEmptyException()
@@ -113,7 +113,7 @@ namespace Chromium
 
         internal static bool IsSameException(IntPtr first, IntPtr second)
         {
-            return true;
+            return first == second;
         }
 
         internal static object GetExceptionData(object obj, IntPtr ptr)

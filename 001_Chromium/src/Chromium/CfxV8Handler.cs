@@ -101,7 +101,7 @@ namespace Chromium
 
         internal static bool AreSameNativeHandle(IntPtr first, IntPtr second)
         {
-            return true;
+            return first == second;
         }
 
         internal static GCHandle GetGcHandle(IntPtr ptr)

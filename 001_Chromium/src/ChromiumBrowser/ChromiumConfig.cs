@@ -17,11 +17,12 @@ namespace ChromiumBrowser
 		public static bool IsYinShen=false;
 
 		/// <summary>
-		/// path must not be null, because Path.Combine throws on null. The same folder holds the
-		/// CEF binaries and the Cache subfolder.
+		/// path (by default the Chrome folder beside the program) holds the CEF binaries and the
+		/// Cache subfolder.
 		/// </summary>
 		public static void Init(string path=null,bool isYinShen=false)
 		{
+			path = path ?? System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Chrome");
 			StartPath = path;
 			IsYinShen = isYinShen;
 			Browser = null;

@@ -223,9 +223,9 @@ namespace Chromium.WebBrowser
 		}
 
 		/// <summary>
-		/// The recorded width is only set here, on the first call, and the text box is only resized
-		/// when the current width differs from it. Its 330 offset must match the one in the
-		/// constructor.
+		/// The recorded width is set here, on the first call and each time the text box is resized,
+		/// which happens when the current width differs from it. Its 330 offset must match the one
+		/// in the constructor.
 		/// </summary>
 		private void ResizeTextBox()
 		{
@@ -236,6 +236,7 @@ namespace Chromium.WebBrowser
 			
 			if (currentlyWidthResize != previousWidthResize){
 				this.txtboxFind.Width = Browser.Bounds.Width - 330;
+				previousWidthResize = currentlyWidthResize;
 			}
 		}
 

@@ -50,14 +50,15 @@ internal class StreamBuffer
 		writer.Write (bs, offset, count);
 	}
 	/// <summary>
-	/// The buffer holds offset plus count bytes, and data fills it from offset onward. A single
-	/// Read call that returns fewer bytes than requested throws, even if the rest would arrive
-	/// later.
+	/// The buffer holds offset plus count bytes, and data fills it from offset onward. Reads go on
+	/// until count bytes have come; a stream that ends before that throws.
 	/// </summary>
 	private byte[] ReadBytes(int offset, int count)
 	{
 		byte[] bs = new byte[offset + count];
-		int re = reader.Read (bs, offset, count);
+		int re = 0, n;
+		while (re < count && (n = reader.Read (bs, offset + re, count - re)) > 0)
+			re += n;
 		if (re != count) {
 			throw new  Exception("Read error");
 		}
@@ -339,7 +340,7 @@ internal class StreamBuffer
 	}
 
 	/// <summary>
-	/// Like the other readers, a zero length returns null, and a short single read throws.
+	/// Like the other readers, a zero length returns null, and a stream that ends early throws.
 	/// </summary>
 	public byte[] ReadBytes()
 	{
@@ -347,7 +348,9 @@ internal class StreamBuffer
 		if (len == 0)
 			return null;
 		byte[] bs = new byte[len];
-		int re = reader.Read (bs, 0, len);
+		int re = 0, n;
+		while (re < len && (n = reader.Read (bs, re, len - re)) > 0)
+			re += n;
 		if (re != len) {
 			throw new  Exception("Read error");
 		}
