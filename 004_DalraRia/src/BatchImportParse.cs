@@ -105,10 +105,9 @@ namespace DalraRia
                 if (row == null)
                     continue;
 
-                    // Reads cells 0 and 1 as strings before the type switch, so a row whose first
-                    // cells are missing or numeric throws here.
-                    string nsrsbh = String.IsNullOrWhiteSpace(row.GetCell(0).StringCellValue) ? "" : row.GetCell(0).StringCellValue.Trim();
-                    string xm = String.IsNullOrWhiteSpace(row.GetCell(1).StringCellValue) ? "" : row.GetCell(1).StringCellValue.Trim();
+                    // Reads cells 0 and 1 as text before the type switch; a missing cell is empty.
+                    string nsrsbh = String.IsNullOrWhiteSpace(row.GetCell(0)?.ToString()) ? "" : row.GetCell(0).ToString().Trim();
+                    string xm = String.IsNullOrWhiteSpace(row.GetCell(1)?.ToString()) ? "" : row.GetCell(1).ToString().Trim();
 
                 Dictionary<string, string> Row = new Dictionary<string, string>();
                 // Uses <= with LastCellNum, which is already one past the last cell, so each row
@@ -203,10 +202,10 @@ namespace DalraRia
                 IRow row = sheet.GetRow(r);
                 if (row == null)
                     continue;
-                // Forces blank string cells in columns 0 and 4 to an empty value; a missing or
-                // numeric cell throws here.
-                if (String.IsNullOrWhiteSpace(row.GetCell(0).StringCellValue)) row.GetCell(0).SetCellValue("");
-                if (String.IsNullOrWhiteSpace(row.GetCell(4).StringCellValue)) row.GetCell(4).SetCellValue("");
+                // Forces blank cells in columns 0 and 4 to an empty value; a missing or numeric
+                // cell is left as it is.
+                if (String.IsNullOrWhiteSpace(row.GetCell(0)?.ToString())) row.GetCell(0)?.SetCellValue("");
+                if (String.IsNullOrWhiteSpace(row.GetCell(4)?.ToString())) row.GetCell(4)?.SetCellValue("");
 
 
                 Dictionary<string, string> Row = new Dictionary<string, string>();

@@ -15,12 +15,15 @@ namespace DalraRia
         public static object Get(string key)
         {
             // Throws KeyNotFoundException when the key is absent, so callers check Has first.
-            return hash[key];
+            lock (locker)
+            {
+                return hash[key];
+            }
         }
 
         public static void Set(string key, object data)
         {
-            // Only writes take the lock; Get and Has read without it.
+            // Reads and writes take the same lock, so a read never meets a resize.
             lock (locker)
             {
                 hash[key] = data;
@@ -29,7 +32,10 @@ namespace DalraRia
 
         public static bool Has(string key)
         {
-            return hash.ContainsKey(key);
+            lock (locker)
+            {
+                return hash.ContainsKey(key);
+            }
         }
 
 

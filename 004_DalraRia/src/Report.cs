@@ -430,10 +430,9 @@ namespace DalraRia
         {
             foreach (var item in cells)
             {
-                if (string.IsNullOrEmpty(item)) continue;
+                // With must false (a listed cell is locked) no cell is checked.
+                if (string.IsNullOrEmpty(item) || !must) continue;
                 var position = Parse2Positon(item);
-                // The must flag is not consulted here, so every listed cell is checked whether it
-                // is locked or not.
                 SingleCheck(position.Row, position.Column, CurrentSheet);
             }
         }

@@ -89,10 +89,16 @@ namespace Program.Tests
                 row.CreateCell(4).SetCellValue("");
                 row.CreateCell(5).SetCellValue(1200.5);
                 row.CreateCell(9).SetCellValue("L1");
+                // A row whose first cell is a number and whose fifth is missing.
+                var numeric = sheet.CreateRow(4);
+                numeric.CreateCell(0).SetCellValue(101);
+                numeric.CreateCell(9).SetCellValue("L2");
             });
             var rows = BatchImportParse.ImportXgm(xgm);
             Assert.Equal("营业收入", rows["L1"]["A"]);
             Assert.Equal("1200.5", rows["L1"]["F"]);
+            Assert.Equal("101", rows["L2"]["A"]);
+            Assert.Equal("", rows["L2"]["E"]);
 
             var cwbb = Workbook(sheet =>
             {

@@ -25,10 +25,9 @@ namespace DalraRia.Miroto
             {
                 object[] attrs = (object[])item.GetCustomAttributes(true);
 
-                // Assumes attribute order: index 0 is the Description, index 1 the pack config; a
-                // different order or count makes these null or throws.
-                var d = attrs[0] as System.ComponentModel.DescriptionAttribute;
-                var c = attrs[1] as PackServiceidActionConfigItemAttribute;
+                // Each attribute is found by its type, in whatever order the runtime lists them.
+                var d = Array.Find(attrs, a => a is System.ComponentModel.DescriptionAttribute) as System.ComponentModel.DescriptionAttribute;
+                var c = Array.Find(attrs, a => a is PackServiceidActionConfigItemAttribute) as PackServiceidActionConfigItemAttribute;
                 _pack[(PackType)item.GetValue(null)] = c;
                 if (str == null)
                     continue;

@@ -227,7 +227,7 @@ namespace DalraRia.Miroto
         DS_WHSYJSF_INIT = 035,
 
         [Description("文化事业建设申报提交")]
-        [PackServiceidActionConfigItem("FW_DZSWJ_WHSY_TJ", "sb10601InitService")]
+        [PackServiceidActionConfigItem("FW_DZSWJ_WHSY_TJ", "sb10601Submit")]
         DS_WHSYJSF_COMMIT = 036,
 
         //=======================================江苏 地方各项基金（残保金 ）======================================

@@ -67,9 +67,9 @@ namespace DalraRia.Miroto
         {
             using (MemoryStream msOut2 = new MemoryStream())
             {
-                MemoryStream msIn = new MemoryStream(data);
-                GZipStream zipStream = new GZipStream(msIn, CompressionMode.Decompress);
-                zipStream.CopyTo(msOut2);
+                using (MemoryStream msIn = new MemoryStream(data))
+                using (GZipStream zipStream = new GZipStream(msIn, CompressionMode.Decompress))
+                    zipStream.CopyTo(msOut2);
                 return Encoding.UTF8.GetString(msOut2.ToArray());
             }
         }
