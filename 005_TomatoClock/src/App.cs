@@ -11,6 +11,7 @@ namespace TomatoClock {
             try {
                 if (e.Args.Length < 1) {
                     System.Windows.Application.Current.Shutdown();
+                    return;
                 }
 
                 CheckAdmin(e);
@@ -26,9 +27,9 @@ namespace TomatoClock {
                 SOLMEREN.Tools.Log.Write(ex);
             }
 
-            Vars.UserId = e.Args.Length > 1 ? e.Args[0] : "00000000000000000000000000000000";
+            Vars.UserId = e.Args.Length > 0 ? e.Args[0] : "00000000000000000000000000000000";
 
-            if (e.Args.Length > 1) {
+            if (e.Args.Length > 0) {
                 SOLMEREN.Tools.Log.Write("浏览器传参" + e.Args[0]);
             }
 

@@ -221,6 +221,7 @@ namespace TomatoClock
             Txt_Name.Text = "小艾番茄时钟";
             //获取任务数据
             getTaskData();
+            if (taskDt == null) return;
             //初始化完成任务数量时长
             initialDayFinishData();
             //初始化未完成任务数量时长
@@ -253,7 +254,7 @@ namespace TomatoClock
             {
                 SOLMEREN.Tools.Log.Write("获取数据：" + ex.Message);
                 CustomMessageBox.Show("获取数据出错：" + ex.Message + "，请退出程序重新打开", "提示", MessageBoxButton.OK);
-                // Closing here leaves taskDt unset, and the callers that follow read taskDt.
+                // Closing here leaves taskDt unset, so initialTaskData stops there.
                 this.Close();
             }
         }
@@ -440,9 +441,9 @@ namespace TomatoClock
         private void disTimerRemind_Tick(object sender, EventArgs e)
         {
             DateTime tempDt = DateTime.Now;
-            // The timer ticks once a minute, so the reminder fires on the one tick that falls
-            // within the first minute after the reminder time.
-            if (tempDt >= Convert.ToDateTime(recentlyRemindTask.RemindTime) && tempDt < Convert.ToDateTime(recentlyRemindTask.RemindTime).AddMinutes(1))
+            // The timer ticks once a minute, so the reminder fires on the first tick at or after
+            // the reminder time, even one that comes late.
+            if (tempDt >= Convert.ToDateTime(recentlyRemindTask.RemindTime))
             {
                 // No reminder window opens for the task that is currently being timed.
                 if (recentlyRemindTask != null && (CurrentTask == null || (CurrentTask != null && !recentlyRemindTask.Id.Equals(CurrentTask.Id))))
@@ -722,6 +723,8 @@ namespace TomatoClock
                         // reminder tick compares against CurrentTask to avoid reminding the user
                         // of the task that is running.
                         CurrentTask = null;
+                        isExecuting = false;
+                        isNormal = false;
                         TextBIsFinishTip.Text = finishTime.ToString("HH:mm:ss") + " 已完成";
                         SPFinishTip.Visibility = Visibility.Visible;
                         SPExecuting.Visibility = Visibility.Hidden;
@@ -813,6 +816,7 @@ namespace TomatoClock
         private void BtnReturn_Click(object sender, RoutedEventArgs e)
         {
             isExecuting = false;
+            isNormal = true;
             CurrentTask = null;
             initialTaskData();
             SPTaskTimeDisplay.Visibility = Visibility.Hidden;
