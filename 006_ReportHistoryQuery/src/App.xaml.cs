@@ -82,7 +82,7 @@ namespace ReportHistoryQuery
         /// <param name="path"></param>
         private static void reFixHuaBiao(string path)
         {
-            string dllpath = Path.Combine(path, "SOLMEREN4000\\CellCtrl\\CellCtrl5.ocx");
+            string dllpath = Path.Combine(path, "CellCtrl\\CellCtrl5.ocx");
             string ocxUID = "01e85c96-0576-423c-aa35-4de078412088";
             // Registry keys are written only when InprocServer32 is missing, so an existing
             // registration is never overwritten.
@@ -153,10 +153,6 @@ namespace ReportHistoryQuery
             IntPtr et = Win32.GetWindow(ParenthWnd, GetWindowCmd.GW_CHILD);
             while (et != IntPtr.Zero)
             {
-                // The handle advances before its title is read, so the loop compares sibling
-                // windows in z-order.
-                et = Win32.GetWindow(et, GetWindowCmd.GW_HWNDNEXT);
-
                 StringBuilder builder = new StringBuilder(1000);
                 Win32.GetWindowText(et, builder, 1000);
 
@@ -164,6 +160,10 @@ namespace ReportHistoryQuery
                 {
                     return et;
                 }
+
+                // The handle advances after its title is read, so the loop compares the first
+                // window and then its siblings in z-order.
+                et = Win32.GetWindow(et, GetWindowCmd.GW_HWNDNEXT);
             }
             return IntPtr.Zero;
         }

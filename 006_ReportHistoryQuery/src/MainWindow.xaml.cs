@@ -619,7 +619,7 @@ namespace ReportHistoryQuery
                 for (int i = 0; i < cloudbackupList.Count; i++)
                 {
                     CloudbackupMode f = cloudbackupList[i].NsrReportList.Find((s) =>
-                    { return s.Name.Contains(selectNsr.Nsrsbh) || s.Name.Contains(selectNsr.Shxydm); });
+                    { return (!string.IsNullOrEmpty(selectNsr.Nsrsbh) && s.Name.Contains(selectNsr.Nsrsbh)) || (!string.IsNullOrEmpty(selectNsr.Shxydm) && s.Name.Contains(selectNsr.Shxydm)); });
 
                     if (f != null)
                     {
@@ -670,7 +670,7 @@ namespace ReportHistoryQuery
                 for (int i = 0; i < cloudbackupList.Count; i++)
                 {
                     CloudbackupMode f = cloudbackupList[i].NsrReportList.Find((s) =>
-                    { return s.Name.Contains(selectNsr.Nsrsbh) || s.Name.Contains(selectNsr.Shxydm); });
+                    { return (!string.IsNullOrEmpty(selectNsr.Nsrsbh) && s.Name.Contains(selectNsr.Nsrsbh)) || (!string.IsNullOrEmpty(selectNsr.Shxydm) && s.Name.Contains(selectNsr.Shxydm)); });
 
                     if (f != null)
                     {
@@ -731,12 +731,14 @@ namespace ReportHistoryQuery
                 }
                 catch (Exception ex)
                 {
-                    //出错则删除远端数据
-                    client.DeleteDir("/4KReport/" + Vars.UserId + "/" + SystemInformation.ComputerName + "");
                     Dispatcher.BeginInvoke(new Action(() =>
                     {
+                        SPTxtBTips.Visibility = Visibility.Collapsed;
+                        MainGrid.IsEnabled = true;
                         CustomMessageBox.Show(ex.Message, "提示", MessageBoxButton.OK, MessageBoxImage.Error);
                     }));
+                    //出错则删除远端数据
+                    client.DeleteDir("/4KReport/" + Vars.UserId + "/" + SystemInformation.ComputerName + "");
                 }
             }
         }
@@ -788,7 +790,9 @@ namespace ReportHistoryQuery
             {
                 if (PopupNsrxxList.IsOpen == true)
                 {
-                    if (ListBoxNsrxxList.SelectedIndex == 0)
+                    if (ListBoxNsrxxList.Items.Count == 0)
+                        return;
+                    if (ListBoxNsrxxList.SelectedIndex <= 0)
                         ListBoxNsrxxList.SelectedIndex = ListBoxNsrxxList.Items.Count - 1;
                     else
                         ListBoxNsrxxList.SelectedIndex = ListBoxNsrxxList.SelectedIndex - 1;
@@ -800,6 +804,8 @@ namespace ReportHistoryQuery
             {
                 if (PopupNsrxxList.IsOpen == true)
                 {
+                    if (ListBoxNsrxxList.Items.Count == 0)
+                        return;
                     if (ListBoxNsrxxList.SelectedIndex == ListBoxNsrxxList.Items.Count - 1)
                         ListBoxNsrxxList.SelectedIndex = 0;
                     else
@@ -1370,7 +1376,7 @@ namespace ReportHistoryQuery
                                     {
                                         tempstr = "缴税失败";
                                     }
-                                    if ((kkje == sbse || Math.Abs(Math.Round(kkje - sbse, 2)) == 0.01) && countkkhz > 0)
+                                    if ((Math.Round(kkje - sbse, 2) == 0 || Math.Abs(Math.Round(kkje - sbse, 2)) == 0.01) && countkkhz > 0)
                                     {
                                         tempstr = "缴税成功";
                                     }
@@ -1444,11 +1450,12 @@ namespace ReportHistoryQuery
                                         {
                                             tempstr = "缴税失败";
                                         }
-                                        if (kkje == sbse && countkkhz > 0)
+                                        // Sums of doubles are compared to the cent.
+                                        if (Math.Round(kkje - sbse, 2) == 0 && countkkhz > 0)
                                         {
                                             tempstr = "缴税成功";
                                         }
-                                        if (kkje != sbse && countkkhz > 0)
+                                        if (Math.Round(kkje - sbse, 2) != 0 && countkkhz > 0)
                                         {
                                             tempstr = "部分缴税";
                                         }
@@ -1457,14 +1464,14 @@ namespace ReportHistoryQuery
                                     {
                                         string kklx = kkclTb.Rows[0]["HZLX"].ToString();
                                         string KKFSSJ = kkclTb.Rows[0]["KKFSSJ"].ToString();
-                                        int wjje = int.Parse(kkclTb.Rows[0]["WJJE"].ToString());
+                                        double wjje = double.Parse(kkclTb.Rows[0]["WJJE"].ToString());
                                         if (kklx == "KKFK")
                                         {
                                             tempstr = "缴税失败";
                                         }
                                         if (kklx == "KKHZ")
                                         {
-                                            if (wjje == sbse)
+                                            if (Math.Round(wjje - sbse, 2) == 0)
                                             {
                                                 tempstr = "缴税成功";
                                             }
@@ -1865,6 +1872,10 @@ namespace ReportHistoryQuery
                         SPTxtBTips.Visibility = Visibility.Collapsed;
                         MainGrid.IsEnabled = true;
                     }));
+                    // A download cut short leaves a partial zip; it goes, so the next choice
+                    // downloads it again.
+                    if (tempbackupMode != null && File.Exists(tempDirectory + "\\" + tempbackupMode.Name))
+                        File.Delete(tempDirectory + "\\" + tempbackupMode.Name);
                     Log.Error(ex.Message);
                 }
             };

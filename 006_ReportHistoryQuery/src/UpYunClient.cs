@@ -157,7 +157,7 @@ namespace ReportHistoryQuery
             Stream requestStream = null;
             Stream responseStream = null;
             int count;
-            int read;
+            long read;
             try { 
                 request = CreateRequest(p, null, "GET");
                 // A GET carries no body, so the length is 0 both in the header and in the signed
@@ -175,8 +175,6 @@ namespace ReportHistoryQuery
                 {
                     count = responseStream.Read(buffer, 0, MultiFileSize);
                     acceptStream.Write(buffer, 0, count);
-                    // read is an int, so a running total past int.MaxValue bytes wraps negative
-                    // before it is widened for Progress.
                     read +=  count;
                     if(Progress!=null)
                     {
@@ -230,6 +228,7 @@ namespace ReportHistoryQuery
             int nextidint = int.Parse(nextid);
             byte[] buffer = new byte[MultiFileSize];
             int counttemp = 0;
+            long position = 0;
             int count = 0;
             int TryConut = 20;
             do
@@ -239,6 +238,7 @@ namespace ReportHistoryQuery
 
 
                     dictionary["X-Upyun-Part-Id"] = nextidint.ToString();
+                    position = file.Position;
                     // The buffer is reused; only the first counttemp bytes are wrapped, so a short
                     // final read never resends stale bytes from an earlier part.
                     counttemp = file.Read(buffer, 0, MultiFileSize);
@@ -261,6 +261,8 @@ namespace ReportHistoryQuery
                     // Any failure waits 10 seconds and retries; after more than 20 failures (21 in
                     // all, over 3.5 minutes of waiting) the last error is rethrown.
                     Thread.Sleep(10000);
+                    // The retry reads the same part again.
+                    file.Position = position;
                     // The failure count is never reset, so the 20-retry budget is shared across
                     // all parts of one file.
                     count += 1;

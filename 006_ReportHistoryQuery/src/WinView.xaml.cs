@@ -90,9 +90,8 @@ namespace ReportHistoryQuery
             {
                 case "10101"://增值税一般纳税人申报表
                     SetSBCGInfo(1, 12, 56, 0, 43, 1, axCell1);
-                    // This loop runs from 1 up to the sheet count inclusive, unlike the 0-based
-                    // loop above.
-                    for (int j = 1; j <= axCell1.GetTotalSheets(); j++)
+                    // This loop runs from the second sheet to the last one; sheet 0 is set above.
+                    for (int j = 1; j < axCell1.GetTotalSheets(); j++)
                     {
                         if (axCell1.IsSheetVisible(j))
                             SetSBCGInfo(1, 100, axCell1.GetRows(j) - 2, j, 100, 100, axCell1);

@@ -84,13 +84,12 @@ namespace PersonalIncomeTaxDataBackup
             IntPtr HWNDtemp = Win32.GetWindow(maindesktopHwnd, GetWindowCmd.GW_CHILD);
             while (HWNDtemp != IntPtr.Zero)
             {
-                // Steps to the next sibling before reading, so the first child itself is never
-                // compared.
-                HWNDtemp = Win32.GetWindow(HWNDtemp, GetWindowCmd.GW_HWNDNEXT);
                 StringBuilder Title = new StringBuilder(1000);
                 Win32.GetWindowText(HWNDtemp, Title, 1000);
                 if (Title.ToString().Trim() == WindowTitle)
                     return HWNDtemp;
+                // Steps to the next sibling once this one is compared.
+                HWNDtemp = Win32.GetWindow(HWNDtemp, GetWindowCmd.GW_HWNDNEXT);
             }
 
             return IntPtr.Zero;
