@@ -388,6 +388,9 @@ namespace PersonalIncomeTaxDataBackup
             for (int i = 0; i < splitValue.Length; i++)
             {
                 var splitKV = splitValue[i].Split('|');
+                // An area installed twice keeps its first folder (the registered installation).
+                if (dicDir.ContainsKey(splitKV[0]))
+                    continue;
                 dicDir.Add(splitKV[0], splitKV[1]);
                 string sArea = "";
                 vv.TryGetValue(splitKV[0], out sArea);
@@ -501,7 +504,7 @@ namespace PersonalIncomeTaxDataBackup
                         var tempdatapathAppModulesData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dirList[i].Key, "tempdata\\AppModulesData");
                         if (Directory.Exists(tempdatapath))
                         {
-                            if (Directory.Exists(tempdatapathData) && Directory.Exists(tempdatapathAppModulesData))
+                            if (Directory.Exists(tempdatapathData) && Directory.Exists(tempdatapathAppModulesData) && Directory.Exists(sourcePathData) && Directory.Exists(sourcePathAppModulesData))
                             {
                                 bool isChangedData = IsChangeFolderContent(sourcePathData, tempdatapathData);
                                 bool isChangedAppModulesData = IsChangeFolderContent(sourcePathAppModulesData, tempdatapathAppModulesData);
@@ -668,6 +671,10 @@ namespace PersonalIncomeTaxDataBackup
                             isAutomatic = false;
                             isManual = false;
                             Log.Write(ex);
+                            // The staging copy is emptied, so the next tick sees the data as
+                            // changed and tries this backup again.
+                            if (Directory.Exists(tempdatapathData))
+                                DelectDirectory(tempdatapathData);
                             this.Dispatcher.BeginInvoke(new Action(() =>
                             {
                                 TextBUploadTips.Text = "";
@@ -717,7 +724,7 @@ namespace PersonalIncomeTaxDataBackup
                     {
                         if (sfiles[i].Name == bfiles[j].Name)
                         {
-                            if (sfiles[i].Length != bfiles[j].Length)//判断文件长度是否相同来判定文件是否发生了修改
+                            if (sfiles[i].Length != bfiles[j].Length || sfiles[i].LastWriteTimeUtc != bfiles[j].LastWriteTimeUtc)//判断文件长度和修改时间是否相同来判定文件是否发生了修改
                             {
                                 return true;
                             }
@@ -725,6 +732,14 @@ namespace PersonalIncomeTaxDataBackup
                     }
                 }
 
+            }
+            // Subfolders are compared the same way, so a change inside one counts too.
+            foreach (DirectoryInfo dir in source.GetDirectories())
+            {
+                if (!Directory.Exists(Path.Combine(bpath, dir.Name)) || IsChangeFolderContent(dir.FullName, Path.Combine(bpath, dir.Name)))
+                {
+                    return true;
+                }
             }
             return false;
         }
@@ -1253,6 +1268,7 @@ namespace PersonalIncomeTaxDataBackup
                 }
                 else
                 {
+                    isManual = false;
                     Log.Error(strSelectedArea + "对应的路径为：" + sourcePathValue);
                     CustomMessageBox.Show("当前选择的自然人扣缴客户端对应的地区有误，请重试或联系客服人员", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
@@ -2066,6 +2082,9 @@ namespace PersonalIncomeTaxDataBackup
             if (CustomMessageBox.Show("当还原失败，出现异常情况使用该功能，点击确定按钮将本地数据还原到最近一次还原之前的数据", "提示", MessageBoxButton.OKCancel, MessageBoxImage.Error) == MessageBoxResult.OK)
             {
                 string strTaxDirectory = AppInfo.Get("TaxDirectory");
+                // A restore keeps the data it replaced under its area's install folder.
+                if (!string.IsNullOrEmpty(strReductionArea) && dicDir.ContainsKey(strReductionArea.Split('|')[1]))
+                    strTaxDirectory = dicDir[strReductionArea.Split('|')[1]];
                 string sourcePathData = Path.Combine(strTaxDirectory, "Data");
                 string sourcePathAppModulesData = Path.Combine(strTaxDirectory, "AppModules\\ITSKHD\\Data");
                 string tempBackupData = Path.Combine(strTaxDirectory, "tempBackupData");
