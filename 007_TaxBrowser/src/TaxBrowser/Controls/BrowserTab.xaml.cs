@@ -14,7 +14,7 @@ namespace TaxBrowser.Controls
 
 
         //Scroll 可用选项 
-        public static readonly DependencyProperty ItemsProperty = DependencyProperty.Register("Items", typeof(List < List <Button> >), typeof(BrowserTab), new PropertyMetadata(null));
+        public static readonly DependencyProperty ItemsProperty = DependencyProperty.Register("Items", typeof(List<Button>), typeof(BrowserTab), new PropertyMetadata(null));
 
         public BrowserTab()
         {

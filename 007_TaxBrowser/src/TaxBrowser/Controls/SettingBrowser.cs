@@ -21,9 +21,17 @@ namespace TaxBrowser.Controls
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(filePath);
             psi.UseShellExecute = true;
             // runas needs UseShellExecute true and shows the elevation prompt; declining it makes
-            // Process.Start throw.
+            // Process.Start throw, and nothing is changed.
             psi.Verb = "runas";
-            System.Diagnostics.Process proc = System.Diagnostics.Process.Start(psi);
+            System.Diagnostics.Process proc;
+            try
+            {
+                proc = System.Diagnostics.Process.Start(psi);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return;
+            }
             // Blocks the UI thread until the script exits so the recheck below sees the new
             // registry value.
             proc.WaitForExit();

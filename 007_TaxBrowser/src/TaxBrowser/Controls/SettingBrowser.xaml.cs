@@ -174,9 +174,13 @@ namespace TaxBrowser.Controls
                 }
             }
             SearchSettingItemDataList = list;
-            // Removes every panel, including SearchMsg, so the message set below is on a detached
-            // element and category scrolling finds no Border panels afterwards.
-            ItemPanelList.Children.Clear();
+            // Each category's panel (the Borders, in the list's order) stays only when one of its
+            // titles matched.
+            var panels = ItemPanelList.Children.OfType<Border>().ToList();
+            for (int i = 0; i < SettingItemDataList.Count; i++)
+            {
+                panels[i].Visibility = SettingItemDataList[i].DataList.Any(d => d.Name.Contains(KeyWord)) ? Visibility.Visible : Visibility.Collapsed;
+            }
             if (SearchSettingItemDataList.Count == 0)
             {
                 SearchMsg.Visibility = Visibility.Visible;
@@ -184,17 +188,17 @@ namespace TaxBrowser.Controls
                 KeywordSearchBar.Focus();
                 return;
             }
-            // On a match, the three tool controls are shown rather than the matched panels; the
-            // names in SearchSettingItemDataList are not used for display.
-            if (setSideBar != null)
+            // On a match, the three tool controls are shown below the matched panels, added on
+            // the first search only.
+            if (setSideBar != null && setSideBar.Parent == null)
             {
                 ItemPanelList.Children.Add(setSideBar);
             }
-            if (setEtax != null)
+            if (setEtax != null && setEtax.Parent == null)
             {
                 ItemPanelList.Children.Add(setEtax);
             }
-            if (setTaxConsultant != null)
+            if (setTaxConsultant != null && setTaxConsultant.Parent == null)
             {
                 ItemPanelList.Children.Add(setTaxConsultant);
             }

@@ -135,6 +135,10 @@ namespace TaxBrowser.Print {
                 else if (Test是否允许打印) {
                     画面显示打印134();
                 }
+                // Without an export running, nothing else resets the wait cursor that 设置页面 set.
+                if (!Test是否允许生成Pdf || !backgroundWorker.WorkerSupportsCancellation) {
+                    Mouse.OverrideCursor = null;
+                }
                 #endregion
             });
         }
@@ -155,14 +159,13 @@ namespace TaxBrowser.Print {
                         // the export target.
                         var pdfRes = pdfReport.Export(printFilePath);
                         // A null Item2 counts as a failed export. In that case automatic closing
-                        // is switched off before the window is closed.
+                        // is switched off, and RunWorkerCompleted closes the window on its thread.
                         if (pdfRes.Item2 != null) {
                             PDFFileCreate = true;
                         }
                         else {
-                            HandyControl.Controls.Growl.Error("PDF文件生成失败", "WinPrint");
+                            Dispatcher.Invoke(() => HandyControl.Controls.Growl.Error("PDF文件生成失败", "WinPrint"));
                             Module.Param是否允许自动关闭窗口 = false;
-                            this.Close();
                             return;
                         }
                     }
@@ -170,7 +173,9 @@ namespace TaxBrowser.Print {
                 }
 
             }
-            catch (Exception ex) {
+            catch (Exception) {
+                // The error reaches RunWorkerCompleted as e.Error, which shows it.
+                throw;
             }
         }
 
