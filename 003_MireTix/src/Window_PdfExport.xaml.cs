@@ -148,9 +148,8 @@ namespace MireTix
                 Document doc = new Document();
 
                 // An output path that contains "A4" gives a portrait page. The rectangle runs from
-                // 50 mm by 10 mm to 580 mm by 842 mm, with each value converted as mm / 25.4 × 72.
-                // For example, 50 mm becomes about 141.7 points.
-                doc.SetPageSize(new Rectangle((50F / 25.4F * 72F), (10F / 25.4F * 72F), (pdfSavePath.Contains("A4") ? 580 : 832) / 25.4F * 72F, (pdfSavePath.Contains("A4") ? 842 : 592) / 25.4F * 72F));
+                // 50 by 10 to 580 by 842 points, within A4's 595 by 842.
+                doc.SetPageSize(new Rectangle(50F, 10F, pdfSavePath.Contains("A4") ? 580 : 832, pdfSavePath.Contains("A4") ? 842 : 592));
                 PdfWriter writer;
                 if (pdfSavePath.Contains("A4"))
                 {
@@ -159,9 +158,9 @@ namespace MireTix
                 else
                 {
                     writer = PdfWriter.GetInstance(doc, new FileStream(pdfSavePath, FileMode.Create));
-                    Rectangle SIZE = new Rectangle((50 / 25.4f * 72), (10 / 25.4f * 72), (832 / 25.4f * 72), (590 / 25.4f * 72));
+                    Rectangle SIZE = new Rectangle(50, 10, 832, 590);
                     // Any path without "A4" replaces the page size with a rotated rectangle whose
-                    // upper y is 590 mm, not the 592 mm set above.
+                    // upper y is 590 points, not the 592 set above.
                     doc.SetPageSize(SIZE.Rotate());
                 }
                 doc.Open();

@@ -147,11 +147,10 @@ namespace Sb_10101
             ForwardIndex = int.Parse(Request["ForwardIndex"]);
             RetDataSet.Forward.ForwardIndex = ForwardIndex.ToString();
 
-            // ForwardIndex is parsed a second time from the XML request, which overwrites the
-            // local value from Request. Only the earlier value was written to RetDataSet, so this
-            // parse acts purely as a check that the node exists and is numeric; a missing node
-            // throws NullReferenceException.
+            // ForwardIndex is parsed a second time from the XML request, which replaces the value
+            // from Request on RetDataSet too; a missing node throws NullReferenceException.
             ForwardIndex = int.Parse(EXPORT_XML_REQUEST.SelectSingleNode("REQUEST/PARAMETER/ForwardIndex").InnerText);
+            RetDataSet.Forward.ForwardIndex = ForwardIndex.ToString();
             // These XML request values replace the defaults set above, so the default literals
             // only matter if this block is removed. Each SelectSingleNode path must exist, or the
             // export fails before any namespace is assigned.
