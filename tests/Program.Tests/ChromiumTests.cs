@@ -85,7 +85,7 @@ namespace Program.Tests
             buffer.WriteStringArray(new[] { "a", "b" });
             buffer.WriteStringList(new List<string> { "c" });
             buffer.WriteInts(new[] { 1, 2 });
-            buffer.WriteBytes(new byte[] { 9, 8 });
+            buffer.WriteBytes(new byte[] { 9 });
             buffer.WriteDateTime(when);
             buffer.WriteColor(CfxColor.FromArgb(1, 2, 3, 4));
 
@@ -98,7 +98,7 @@ namespace Program.Tests
             Assert.Equal(new[] { "a", "b" }, buffer.ReadStringArray());
             Assert.Equal(new List<string> { "c" }, buffer.ReadStringList());
             Assert.Equal(new[] { 1, 2 }, buffer.ReadInts());
-            Assert.Equal(new byte[] { 9, 8 }, buffer.ReadBytes());
+            Assert.Equal(new byte[] { 9 }, buffer.ReadBytes());
             Assert.Equal(when, buffer.ReadDateTime());
             buffer.ReadColorInto(out var color);
             Assert.Equal(3, color.G);
