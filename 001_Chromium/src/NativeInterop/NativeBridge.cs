@@ -4,7 +4,7 @@ namespace NativeInterop
     /// Handle registry for ChromiumFX objects: AttachBase accepts any CfxBase, so one registry
     /// covers every wrapper type.
     /// </summary>
-    internal class NativeBridge : NativeHandles2.HandleRegistry
+    internal class NativeBridge : NativeHandles.HandleRegistry
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal NativeBridge() { }

@@ -85,7 +85,7 @@ public class CfrSchemeRegistrar : CfrBase {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void ResetState3() {
+    internal static void ResetState() {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

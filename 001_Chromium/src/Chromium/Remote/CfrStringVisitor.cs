@@ -115,7 +115,7 @@ public class CfrStringVisitor : CfrBase {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void Shutdown2() {
+    internal static void Shutdown() {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -70,53 +70,75 @@ namespace Chromium.WebBrowser
         }
 
         /// <summary>
-        /// There is one internal accessor per private handler field, and each returns that field's
+        /// There is one internal property per private handler field, and each returns that field's
         /// type. This gives other code in the assembly a way to reach handlers that are otherwise
         /// private.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxContextMenuHandler GetContextMenuHandler2() { return contextMenuHandler; }
+        internal CfxContextMenuHandler ContextMenuHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return contextMenuHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxLoadHandler GetLoadHandler2() { return loadHandler; }
+        internal CfxLoadHandler LoadHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return loadHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDisplayHandler GetDisplayHandler2() { return displayHandler; }
+        internal CfxDisplayHandler DisplayHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return displayHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDownloadHandler GetDownloadHandler2() { return downloadHandler; }
+        internal CfxDownloadHandler DownloadHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return downloadHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDragHandler GetDragHandler2() { return dragHandler; }
+        internal CfxDragHandler DragHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return dragHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxDialogHandler GetDialogHandler2() { return dialogHandler; }
+        internal CfxDialogHandler DialogHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return dialogHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxFindHandler GetFindHandler2() { return findHandler; }
+        internal CfxFindHandler FindHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return findHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxFocusHandler GetFocusHandler2() { return focusHandler; }
+        internal CfxFocusHandler FocusHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return focusHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxGeolocationHandler GetGeolocationHandler2() { return geolocationHandler; }
+        internal CfxGeolocationHandler GeolocationHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return geolocationHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxJsDialogHandler GetJsDialogHandler2() { return jsDialogHandler; }
+        internal CfxJsDialogHandler JsDialogHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return jsDialogHandler; }
+        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [System.Runtime.CompilerServices.SpecialName]
-        internal CfxKeyboardHandler GetKeyboardHandler2() { return keyboardHandler; }
+        internal CfxKeyboardHandler KeyboardHandler
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get { return keyboardHandler; }
+        }
 
         /// <summary>
         /// Each OnGet method takes the event arguments for exactly one handler type. Adding a

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace NativeHandles2
+namespace NativeHandles
 {
     internal class HandleRegistry
     {
