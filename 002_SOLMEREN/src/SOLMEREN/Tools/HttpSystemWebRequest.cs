@@ -44,7 +44,7 @@ namespace SOLMEREN.Tools
             if (this.PostData != null && this.Method != "GET")
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(this.PostData);
-                httpWebRequest.ContentLength = (long)bytes.Length;
+                httpWebRequest.ContentLength = bytes.Length;
                 using (Stream requestStream = httpWebRequest.GetRequestStream())
                 {
                     requestStream.Write(bytes, 0, bytes.Length);
@@ -91,8 +91,7 @@ namespace SOLMEREN.Tools
         /// </summary>
         public JavaScriptObject GetJSON(string url, Dictionary<string, string> heads = null)
         {
-            string s = this.Get(url, heads);
-            return JavaScriptConvert.DeserializeObject(s) as JavaScriptObject;
+            return JavaScriptConvert.DeserializeObject(this.Get(url, heads)) as JavaScriptObject;
         }
 
         /// <summary>
@@ -145,7 +144,7 @@ namespace SOLMEREN.Tools
             byte[] bytes = Encoding.UTF8.GetBytes(data);
             // The byte count of the UTF-8 body replaces any Content-Length passed in heads. It is
             // set before GetRequestStream, as required without write buffering.
-            httpWebRequest.ContentLength = (long)bytes.Length;
+            httpWebRequest.ContentLength = bytes.Length;
             using (Stream requestStream = httpWebRequest.GetRequestStream())
                 requestStream.Write(bytes, 0, bytes.Length);
             string text;
@@ -192,7 +191,7 @@ namespace SOLMEREN.Tools
             HttpWebRequest httpWebRequest = this.CreateRequest(url, "PUT", heads);
             // The body length replaces any Content-Length from heads and must be set before the
             // stream is opened.
-            httpWebRequest.ContentLength = (long)data.Length;
+            httpWebRequest.ContentLength = data.Length;
             using (Stream requestStream = httpWebRequest.GetRequestStream())
                 requestStream.Write(data, 0, data.Length);
             string text;
@@ -208,7 +207,7 @@ namespace SOLMEREN.Tools
         public string Post(string url, byte[] data, Dictionary<string, string> heads = null)
         {
             HttpWebRequest httpWebRequest = this.CreateRequest(url, "POST", heads);
-            httpWebRequest.ContentLength = (long)data.Length;
+            httpWebRequest.ContentLength = data.Length;
             using (Stream requestStream = httpWebRequest.GetRequestStream())
                 requestStream.Write(data, 0, data.Length);
             string text;

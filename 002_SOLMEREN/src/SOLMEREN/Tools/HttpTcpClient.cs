@@ -30,12 +30,12 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Get(string url, Dictionary<string, string> heads = null)
         {
-            return Process_b("GET", url, null, heads);
+            return SendRequest("GET", url, null, heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Delete(string url, Dictionary<string, string> heads = null)
         {
-            return Process_b("DELETE", url, null, heads);
+            return SendRequest("DELETE", url, null, heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JavaScriptObject DeleteJSON(string url, Dictionary<string, string> heads = null)
@@ -60,7 +60,7 @@ namespace SOLMEREN.Tools
             return all;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Process_a(string url, ref string hostname, ref int port)
+        private void ParseHost(string url, ref string hostname, ref int port)
         {
             Uri uri = new Uri(url);
             hostname = uri.Host;
@@ -71,11 +71,11 @@ namespace SOLMEREN.Tools
         /// chain and host name) for https, and returns the reply body.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string Process_b(string verb, string url, byte[] data, Dictionary<string, string> heads)
+        private string SendRequest(string verb, string url, byte[] data, Dictionary<string, string> heads)
         {
             string hostname = null;
             int port = 0;
-            Process_a(url, ref hostname, ref port);
+            ParseHost(url, ref hostname, ref port);
             Uri uri = new Uri(url);
             heads = DefaultHeaders(heads);
             byte[] request = Encoding.UTF8.GetBytes(BuildRequest(verb, url, data, ref heads, uri).ToString());
@@ -106,14 +106,14 @@ namespace SOLMEREN.Tools
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void Copy(object source, object destination)
+        private static void Copy(Stream source, Stream destination)
         {
-            ((Stream)source).CopyTo((Stream)destination);
+            source.CopyTo(destination);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static Stream responseStream(object source, bool compressed)
+        private static Stream ResponseStream(Stream source, bool compressed)
         {
-            return compressed ? new System.IO.Compression.GZipStream((Stream)source, System.IO.Compression.CompressionMode.Decompress) : (Stream)source;
+            return compressed ? new System.IO.Compression.GZipStream(source, System.IO.Compression.CompressionMode.Decompress) : source;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private StringBuilder BuildRequest(string verb, string url, byte[] data, ref Dictionary<string, string> heads, Uri uri)
@@ -128,10 +128,9 @@ namespace SOLMEREN.Tools
             return request.Append("\r\n");
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void WriteStream(object source, object destination)
+        private static void WriteStream(byte[] data, Stream destination)
         {
-            byte[] data = (byte[])source;
-            ((Stream)destination).Write(data, 0, data.Length);
+            destination.Write(data, 0, data.Length);
         }
         /// <summary>
         /// Reads the reply to the end of the connection: status line, headers, then the body,
@@ -185,7 +184,7 @@ namespace SOLMEREN.Tools
             body.Position = 0;
             bool compressed = replyHeads.TryGetValue("Content-Encoding", out var zip) && zip.Contains("gzip");
             string text;
-            using (StreamReader reader = new StreamReader(responseStream(body, compressed), Encoding.UTF8))
+            using (StreamReader reader = new StreamReader(ResponseStream(body, compressed), Encoding.UTF8))
                 text = reader.ReadToEnd();
             string[] status = lines[0].Split(' ');
             if (status.Length < 2 || int.Parse(status[1]) >= 400)
@@ -226,12 +225,12 @@ namespace SOLMEREN.Tools
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Put(string url, byte[] data, Dictionary<string, string> heads = null)
         {
-            return Process_b("PUT", url, data, heads);
+            return SendRequest("PUT", url, data, heads);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Post(string url, byte[] data, Dictionary<string, string> heads = null)
         {
-            return Process_b("POST", url, data, heads);
+            return SendRequest("POST", url, data, heads);
         }
     }
 }
