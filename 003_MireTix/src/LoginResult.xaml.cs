@@ -16,7 +16,7 @@ namespace MireTix
 		public string Result { get; set; }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ExitButton_Click(object e, RoutedEventArgs o)
+		private void ExitButton_Click(object sender, RoutedEventArgs e)
 		{
 			// Callers compare this exact text, so changing it changes what they see.
 			Result = "退出系统";

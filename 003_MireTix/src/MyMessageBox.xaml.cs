@@ -172,21 +172,21 @@ namespace MireTix
 		/// returns.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void YesButton_Click(object e, RoutedEventArgs o)
+		private void YesButton_Click(object sender, RoutedEventArgs e)
 		{
 			Result = MessageBoxResult.Yes;
 			Close();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void NoButton_Click(object e, RoutedEventArgs o)
+		private void NoButton_Click(object sender, RoutedEventArgs e)
 		{
 			Result = MessageBoxResult.No;
 			Close();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void CancelButton_Click(object e, RoutedEventArgs o)
+		private void CancelButton_Click(object sender, RoutedEventArgs e)
 		{
 			Result = MessageBoxResult.Cancel;
 			Close();
@@ -197,7 +197,7 @@ namespace MireTix
 		/// buttons apart by Result.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void Button4_Click(object e, RoutedEventArgs o)
+		private void Button4_Click(object sender, RoutedEventArgs e)
 		{
 			Result = MessageBoxResult.Cancel;
 			Close();
@@ -208,7 +208,7 @@ namespace MireTix
 		/// closed the box.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void Button5_Click(object e, RoutedEventArgs o)
+		private void Button5_Click(object sender, RoutedEventArgs e)
 		{
 			Result = MessageBoxResult.Cancel;
 			Close();

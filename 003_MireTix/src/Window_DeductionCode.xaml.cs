@@ -42,9 +42,9 @@ namespace MireTix
         /// <summary>
         /// 搜索
         /// </summary>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        /// <param name="o"></param>
-        private void BtnSearch_Click(object e, RoutedEventArgs o)
+        private void BtnSearch_Click(object sender, RoutedEventArgs e)
         {
             SearchTaxDeductionList();
         }
@@ -65,7 +65,7 @@ namespace MireTix
         }
         #endregion
         #region 选择
-        private void BtnSelected_Click(object e, RoutedEventArgs o)
+        private void BtnSelected_Click(object sender, RoutedEventArgs e)
         {
             SelectTaxDeduction();
         }
@@ -105,7 +105,7 @@ namespace MireTix
             _cell.set_Value(_row, _col, obj.MC);
             this.Close();
         }
-        private void TaxDeductionDataGrid_MouseDoubleClick(object e, MouseButtonEventArgs o)
+        private void TaxDeductionDataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             SelectTaxDeduction();
         }
@@ -113,9 +113,9 @@ namespace MireTix
         /// <summary>
         /// 清空
         /// </summary>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        /// <param name="o"></param>
-        private void BtnClearCell_Click(object e, RoutedEventArgs o)
+        private void BtnClearCell_Click(object sender, RoutedEventArgs e)
         {
             // Clearing only empties the visible value. The CP_CUSTOM1 property set by an earlier
             // selection is left as it is.
@@ -123,15 +123,15 @@ namespace MireTix
             this.Close();
         }
         #endregion
-        private void BtnClose_Click(object e, RoutedEventArgs o)
+        private void BtnClose_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
-        private void Min_Click(object e, RoutedEventArgs o)
+        private void Min_Click(object sender, RoutedEventArgs e)
         {
             this.WindowState = WindowState.Minimized;
         }
-        private void Max_Click(object e, RoutedEventArgs o)
+        private void Max_Click(object sender, RoutedEventArgs e)
         {
             if (this.WindowState == WindowState.Maximized)
             {
@@ -142,7 +142,7 @@ namespace MireTix
                 this.WindowState = WindowState.Maximized;
             }
         }
-        private void Close_Click(object e, RoutedEventArgs o)
+        private void Close_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
@@ -150,11 +150,11 @@ namespace MireTix
         /// <summary>
         /// 按键检测
         /// </summary>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        /// <param name="o"></param>
-        private void Window_KeyDown(object e, KeyEventArgs o)
+        private void Window_KeyDown(object sender, KeyEventArgs e)
         {
-            if (o.Key == Key.Escape)
+            if (e.Key == Key.Escape)
             {
                 this.Close();
             }
@@ -162,11 +162,11 @@ namespace MireTix
         /// <summary>
         /// The title bar is the only drag handle, because WindowStyle is None.
         /// </summary>
-        private void Title_MouseLeftButtonDown(object e, RoutedEventArgs o)
+        private void Title_MouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             this.DragMove();
         }
-        private void BtnReset_Click(object e, RoutedEventArgs o)
+        private void BtnReset_Click(object sender, RoutedEventArgs e)
         {
             this.TxtSearch.Text = "";
             SearchTaxDeductionList();
