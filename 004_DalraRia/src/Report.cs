@@ -454,7 +454,7 @@ namespace DalraRia
 
         #endregion
 
-        #region 地上附着物ért
+        #region 地上附着物
 
         public void AddShowSheet(int sheetIndex, int treeIndex)
         {

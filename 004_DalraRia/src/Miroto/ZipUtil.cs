@@ -65,12 +65,12 @@ namespace DalraRia.Miroto
         }
         private static string Decompress(byte[] data)
         {
-            using (MemoryStream msOut2 = new MemoryStream())
+            using (MemoryStream msOut = new MemoryStream())
             {
                 using (MemoryStream msIn = new MemoryStream(data))
                 using (GZipStream zipStream = new GZipStream(msIn, CompressionMode.Decompress))
-                    zipStream.CopyTo(msOut2);
-                return Encoding.UTF8.GetString(msOut2.ToArray());
+                    zipStream.CopyTo(msOut);
+                return Encoding.UTF8.GetString(msOut.ToArray());
             }
         }
     }
