@@ -50,17 +50,17 @@ namespace TomatoClock {
 
         public static IntPtr HasWindows(string WindowTitle) {
             IntPtr ParenthWnd = new IntPtr(0);
-            IntPtr et = new IntPtr(0);
+            IntPtr hWnd = new IntPtr(0);
             ParenthWnd = Win32.GetDesktopWindow();
-            et = Win32.GetWindow(ParenthWnd, GetWindowCmd.CHILD);
-            while (et != IntPtr.Zero) {
-                et = Win32.GetWindow(et, GetWindowCmd.HWNDNEXT);
+            hWnd = Win32.GetWindow(ParenthWnd, GetWindowCmd.CHILD);
+            while (hWnd != IntPtr.Zero) {
+                hWnd = Win32.GetWindow(hWnd, GetWindowCmd.HWNDNEXT);
                 StringBuilder Title = new StringBuilder(1000);
                 // 第2个参数是标题，也就是窗体上面写的字 
-                Win32.GetWindowText(et, Title, 1000);
+                Win32.GetWindowText(hWnd, Title, 1000);
                 // 判断当前窗体是不是等于我们写的字 
                 if (Title.ToString().Trim() == WindowTitle) {
-                    return et;
+                    return hWnd;
                 }
             }
 
@@ -70,7 +70,7 @@ namespace TomatoClock {
         private static bool Sing(StartupEventArgs e) {
             IntPtr Handle = HasWindows("番茄时钟");
             if (Handle != IntPtr.Zero) {
-                Win32.ShowWindowAsync(Handle, 1);
+                Win32.ShowWindowAsync(Handle, (int)ShowWindowCommands.Normal);
                 Win32.SetForegroundWindow(Handle);
                 return false;
             }
