@@ -44,10 +44,10 @@ namespace ReportHistoryQuery
             // both fall back to the defaults shown.
             Vars.UserId = e.Args.Length > 1 ? e.Args[0] : "";
             Vars.Color = e.Args.Length > 1 ? e.Args[1] : "红色";
-            List<Nsrxx> aa = new List<Nsrxx>();
+            List<Nsrxx> noNsrxx = new List<Nsrxx>();
             // The third argument is hex text of UTF-8 JSON; when it is absent, the JSON of an
             // empty list is stored so readers always get a parseable array.
-            Vars.NsrxxList = e.Args.Length > 2 ? Encoding.UTF8.GetString(Safe.FromHex(e.Args[2])) : JSON.ToJSON(aa);
+            Vars.NsrxxList = e.Args.Length > 2 ? Encoding.UTF8.GetString(Safe.FromHex(e.Args[2])) : JSON.ToJSON(noNsrxx);
             RegeditHuaBiao();
             // These handlers are attached after the startup checks, so failures before this point
             // are caught only by the try block above.
@@ -92,40 +92,40 @@ namespace ReportHistoryQuery
                 Log.Write("start 通过写注册表注册华表");
                 // Writing under HKEY_CLASSES_ROOT needs write access, which is why CheckAdmin runs
                 // first in OnStartup.
-                RegistryKey comreg = Registry.ClassesRoot.CreateSubKey(string.Format("CLSID\\{{{0}}}", ocxUID.ToString()));
-                comreg.SetValue((string)null, (object)"Cell50Control(U)");
+                RegistryKey comreg = Registry.ClassesRoot.CreateSubKey(string.Format("CLSID\\{{{0}}}", ocxUID));
+                comreg.SetValue(null, "Cell50Control(U)");
                 RegistryKey subKey = comreg.CreateSubKey("Control");
-                subKey.SetValue((string)null, (object)"");
+                subKey.SetValue(null, "");
 
                 subKey = comreg.CreateSubKey("InprocServer32");
-                subKey.SetValue((string)null, (object)dllpath);
-                subKey.SetValue("ThreadingModel", (object)"Apartment");
+                subKey.SetValue(null, dllpath);
+                subKey.SetValue("ThreadingModel", "Apartment");
 
                 subKey = comreg.CreateSubKey("MiscStatus");
-                subKey.SetValue((string)null, (object)"0");
+                subKey.SetValue(null, "0");
                 subKey = subKey.CreateSubKey("1");
-                subKey.SetValue((string)null, (object)"131473");
+                subKey.SetValue(null, "131473");
 
                 subKey = comreg.CreateSubKey("ProgID");
-                subKey.SetValue((string)null, (object)"Cell.Cell50Ctrl.1");
+                subKey.SetValue(null, "Cell.Cell50Ctrl.1");
 
                 subKey = comreg.CreateSubKey("ToolboxBitmap32");
-                subKey.SetValue((string)null, (object)dllpath);
+                subKey.SetValue(null, dllpath);
 
                 subKey = comreg.CreateSubKey("TypeLib");
-                subKey.SetValue((string)null, (object)"{7802D41A-28B0-43C4-95EA-17B7E32337D1}");
+                subKey.SetValue(null, "{7802D41A-28B0-43C4-95EA-17B7E32337D1}");
 
                 subKey = comreg.CreateSubKey("Version");
-                subKey.SetValue((string)null, (object)"1.0");
+                subKey.SetValue(null, "1.0");
 
                 comreg.Flush();
 
                 // The ProgID key maps back to the same CLSID, so the control can be found by name
                 // as well as by class id.
                 comreg = Registry.ClassesRoot.CreateSubKey("Cell.Cell50Ctrl.1");
-                comreg.SetValue((string)null, (object)"Cell50Control(U)");
+                comreg.SetValue(null, "Cell50Control(U)");
                 comreg = comreg.CreateSubKey("CLSID");
-                comreg.SetValue((string)null, (object)"{01E85C96-0576-423C-AA35-4DE078412088}");
+                comreg.SetValue(null, "{01E85C96-0576-423C-AA35-4DE078412088}");
 
                 comreg.Flush();
                 Log.Write("end 通过写注册表注册华表");
@@ -150,20 +150,20 @@ namespace ReportHistoryQuery
         public static IntPtr HasWindows(string WindowTitle)
         {
             IntPtr ParenthWnd = Win32.GetDesktopWindow(); ;
-            IntPtr et = Win32.GetWindow(ParenthWnd, GetWindowCmd.GW_CHILD);
-            while (et != IntPtr.Zero)
+            IntPtr hWnd = Win32.GetWindow(ParenthWnd, GetWindowCmd.GW_CHILD);
+            while (hWnd != IntPtr.Zero)
             {
                 StringBuilder builder = new StringBuilder(1000);
-                Win32.GetWindowText(et, builder, 1000);
+                Win32.GetWindowText(hWnd, builder, 1000);
 
                 if (builder.ToString().Trim() == WindowTitle)
                 {
-                    return et;
+                    return hWnd;
                 }
 
                 // The handle advances after its title is read, so the loop compares the first
                 // window and then its siblings in z-order.
-                et = Win32.GetWindow(et, GetWindowCmd.GW_HWNDNEXT);
+                hWnd = Win32.GetWindow(hWnd, GetWindowCmd.GW_HWNDNEXT);
             }
             return IntPtr.Zero;
         }

@@ -1260,8 +1260,8 @@ namespace ReportHistoryQuery
                             cloudReportData.ReportName = dr["SBZLMC"].ToString();
                         }
 
-                        double aa = double.Parse(dr["SBSE"].ToString() == "" ? "0" : dr["SBSE"].ToString());
-                        string sbfsztName = BbztName(dr["SBXXID"].ToString(), dr["bbzt"].ToString(), dr["SBJSZT"].ToString(), aa, dr["sbzlcode"].ToString(), dr["sbzlcode"].ToString(), filePath);
+                        double sbse = double.Parse(dr["SBSE"].ToString() == "" ? "0" : dr["SBSE"].ToString());
+                        string sbfsztName = BbztName(dr["SBXXID"].ToString(), dr["bbzt"].ToString(), dr["SBJSZT"].ToString(), sbse, dr["sbzlcode"].ToString(), dr["sbzlcode"].ToString(), filePath);
 
                         cloudReportData.ReporState = sbfsztName;
                         cloudReportData.SSQ = SsqName(dr["SSQQ"].ToString(), dr["SSQZ"].ToString(), dr["SSQLX"].ToString());
