@@ -32,7 +32,7 @@ namespace TaxBrowser
         {
             //查找现有的客户端程序的窗口
             IntPtr CHandle = FindWindow(null, WindowTitle);
-            if (CHandle != (IntPtr)0)
+            if (CHandle != IntPtr.Zero)
             {
                 //let the window prompt at the tasknar.
                 uint threadId = GetWindowThreadProcessId(CHandle, IntPtr.Zero);
@@ -47,9 +47,9 @@ namespace TaxBrowser
                     //使窗口显示出来，即还原，激话
                     if (IsIconic(CHandle))
                     {
-                        // 9 is SW_RESTORE, which un-minimizes the window. A hidden window instead
-                        // takes the ShowWindow branch with 1, SW_SHOWNORMAL.
-                        ShowWindowAsync(CHandle, 9);
+                        // Restore un-minimizes the window. A hidden window instead takes the
+                        // ShowWindow branch with Normal.
+                        ShowWindowAsync(CHandle, (int)ShowWindowCommands.Restore);
                     }
                     //窗口前置
                     SetForegroundWindow(CHandle);
@@ -58,14 +58,14 @@ namespace TaxBrowser
                 else
                 {
                     //使窗口显示
-                    ShowWindow(CHandle, 1);
+                    ShowWindow(CHandle, (int)ShowWindowCommands.Normal);
                 }
                 // Detaches the input queues attached above. It must run on every path that
                 // attached, or the two threads keep sharing input state.
                 AttachThreadInput(threadProcessId, threadId, 0);
                 return CHandle;
             }
-            return (IntPtr)0;
+            return IntPtr.Zero;
         }
         public static System.Windows.Media.Imaging.BitmapImage ByteArrayToBitmapImage(byte[] byteArray)
         {

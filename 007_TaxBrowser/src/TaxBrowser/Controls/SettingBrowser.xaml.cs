@@ -164,12 +164,12 @@ namespace TaxBrowser.Controls
             List<PanelDataModel> list = new List<PanelDataModel>();
             foreach (var item in SettingItemDataList)
             {
-                List<string> list2 = item.DataList.Select(d=>d.Name).Where(s => s.Contains(KeyWord)).ToList();
-                if(list2.Count > 0)
+                List<string> names = item.DataList.Select(d=>d.Name).Where(s => s.Contains(KeyWord)).ToList();
+                if(names.Count > 0)
                 {
-                    foreach (var item2 in list2)
+                    foreach (var name in names)
                     {
-                        list.Add(new PanelDataModel() { IsVisible = Visibility.Visible, Name = item2 });
+                        list.Add(new PanelDataModel() { IsVisible = Visibility.Visible, Name = name });
                     }
                 }
             }

@@ -25,7 +25,7 @@ namespace TaxBrowser.Print
         /// <summary>
         /// A print setting (打印机名称, 打印机纸张类型, ...) from the first print setting file.
         /// </summary>
-        public static string Debt(string key)
+        public static string ReadSetting(string key)
         {
             return Ini.Read(BarcodeUtil.GetIniPath(Param获取打印配置文件路径1), key);
         }

@@ -42,9 +42,9 @@ namespace TaxBrowser.Print {
             if (Test是否允许打印) {
                 Param打印配置文件路径1 = BarcodeUtil.GetIniPath(Module.Param获取打印配置文件路径1);
                 Param打印配置文件路径2 = BarcodeUtil.GetIniPath(Module.Param获取打印配置文件路径2);
-                Param打印机名称 = Module.Debt("打印机名称");
-                Param打印机纸张类型 = Module.Debt("打印机纸张类型");
-                Param打印已进行PDF生成提示信息内容 = Module.Debt("打印已进行PDF生成提示信息内容");
+                Param打印机名称 = Module.ReadSetting("打印机名称");
+                Param打印机纸张类型 = Module.ReadSetting("打印机纸张类型");
+                Param打印已进行PDF生成提示信息内容 = Module.ReadSetting("打印已进行PDF生成提示信息内容");
             }
 
             // Pages are prepared here, before the page dictionary is stored below. A page whose
@@ -103,9 +103,9 @@ namespace TaxBrowser.Print {
             if (Test是否允许打印) {
                 Param打印配置文件路径1 = BarcodeUtil.GetIniPath(Module.Param获取打印配置文件路径1);
                 Param打印配置文件路径2 = BarcodeUtil.GetIniPath(Module.Param获取打印配置文件路径2);
-                Param打印机名称 = Module.Debt("打印机名称");
-                Param打印机纸张类型 = Module.Debt("打印机纸张类型");
-                Param打印已进行PDF生成提示信息内容 = Module.Debt("打印已进行PDF生成提示信息内容");
+                Param打印机名称 = Module.ReadSetting("打印机名称");
+                Param打印机纸张类型 = Module.ReadSetting("打印机纸张类型");
+                Param打印已进行PDF生成提示信息内容 = Module.ReadSetting("打印已进行PDF生成提示信息内容");
             }
             this.MouseDown += (a, e) => {
                 this.DragMove();

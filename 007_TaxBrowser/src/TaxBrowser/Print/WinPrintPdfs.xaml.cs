@@ -50,12 +50,12 @@ namespace TaxBrowser.Print
         /// <summary>
         /// Each cookie pair is later sent as a raw request header, with the key as the header name.
         /// </summary>
-        public WinPrintPdfs(JavaScriptArray bbs, Dictionary<string, string> cookies,JavaScriptObject xx)
+        public WinPrintPdfs(JavaScriptArray bbs, Dictionary<string, string> cookies,JavaScriptObject css)
         {
             this.InitializeComponent();
 
             this.httpData = bbs;
-            this.httpData_css = xx;
+            this.httpData_css = css;
             this.cookies = cookies;
 
             this.bgw = new BackgroundWorker();
