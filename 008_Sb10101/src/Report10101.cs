@@ -74,7 +74,7 @@ namespace Sb_10101
             // RowCount; any other column change leaves tfsbh alone.
             if (j == Col["dldwjyfs"] && i < rmax)
             {
-                string fieldName10 = "tfsbh";
+                string fieldName = "tfsbh";
                 // Number of data rows below the header block. If the sheet has no data rows this
                 // is zero or negative, the scan is skipped, and findnum stays 0.
                 int rmaxnum = rmax - HeadRow;
@@ -90,7 +90,7 @@ namespace Sb_10101
                         datarow = rpt[w].DataRow;
                         // DBNull and the empty string are treated the same, so a cell that was
                         // cleared counts as unset just like one never written.
-                        if ((datarow[fieldName10]) == DBNull.Value || datarow[fieldName10].ToString() == "")
+                        if (datarow[fieldName] == DBNull.Value || datarow[fieldName].ToString() == "")
                         {
                             findnum = findnum + 1;
                         }
@@ -108,15 +108,15 @@ namespace Sb_10101
                 // checking it again.
                 if ((rmaxnum - findnum) == 0)
                 {
-                    rpt[i - HeadRow].SetValue(fieldName10, "11332010000");
+                    rpt[i - HeadRow].SetValue(fieldName, "11332010000");
                 }
                 else
                 {
                     // Otherwise only an empty cell is filled, so a code the user already entered
                     // in the edited row is never overwritten.
-                    if ((datarow[fieldName10]) == DBNull.Value || datarow[fieldName10].ToString() == "")
+                    if (datarow[fieldName] == DBNull.Value || datarow[fieldName].ToString() == "")
                     {
-                        rpt[i - HeadRow].SetValue(fieldName10, "11332010000");
+                        rpt[i - HeadRow].SetValue(fieldName, "11332010000");
                     }
                 }
             }
