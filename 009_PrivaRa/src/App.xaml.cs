@@ -98,7 +98,7 @@ namespace PrivaRa
                 SOLMEREN.Tools.Log.Write("start 通过写注册表注册华表");
                 //CLSID
                 RegistryKey tmpKey;
-                RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(string.Format(@"CLSID\{{{0}}}", Cell50Ctrl.ToString()));
+                RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(string.Format(@"CLSID\{{{0}}}", Cell50Ctrl));
                 regKey.SetValue(null, "Cell50Control(U)");//CLSID\{01E85C96-0576-423C-AA35-4DE078412088}
                 tmpKey = regKey.CreateSubKey("Control");//CLSID\{01E85C96-0576-423C-AA35-4DE078412088}\Control
                 tmpKey.SetValue(null, "");
