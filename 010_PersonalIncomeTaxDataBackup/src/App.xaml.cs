@@ -105,7 +105,7 @@ namespace PersonalIncomeTaxDataBackup
             IntPtr hwnd = HasWindows("个税扣缴端助手");
             if (hwnd != IntPtr.Zero)
             {
-                Win32.ShowWindowAsync(hwnd, 1);
+                Win32.ShowWindowAsync(hwnd, (int)ShowWindowCommands.Normal);
                 Win32.SetForegroundWindow(hwnd);
                 return false;
             }

@@ -72,7 +72,7 @@ namespace PersonalIncomeTaxDataBackup
 
         string strStartUpRegion = "";
 
-        Dictionary<string, string> vv = new Dictionary<string, string> {
+        Dictionary<string, string> areaNames = new Dictionary<string, string> {
                 {"1100", "北京市" },
                 {"1200","天津市" },
                 {"1300","河北省" },
@@ -393,7 +393,7 @@ namespace PersonalIncomeTaxDataBackup
                     continue;
                 dicDir.Add(splitKV[0], splitKV[1]);
                 string sArea = "";
-                vv.TryGetValue(splitKV[0], out sArea);
+                areaNames.TryGetValue(splitKV[0], out sArea);
                 dicArea.Add(splitKV[0], sArea);
                 Log.Info(splitKV[0] + "|" + splitKV[1]);
             }
@@ -625,7 +625,7 @@ namespace PersonalIncomeTaxDataBackup
                             postModel["backupmode"] = "自动";
                             postModel["backupresult"] = "成功";
                             string sareaCode = "";
-                            vv.TryGetValue(dirList[i].Key, out sareaCode);
+                            areaNames.TryGetValue(dirList[i].Key, out sareaCode);
                             postModel["remark"] = "";
                             postModel["computerName"] = SystemInformation.ComputerName;
                             postModel["area"] = sareaCode;
@@ -975,7 +975,7 @@ namespace PersonalIncomeTaxDataBackup
                     {
                         dicDir.Add(dq, sourcePath);
                         string areaData = "";
-                        vv.TryGetValue(dq, out areaData);
+                        areaNames.TryGetValue(dq, out areaData);
                         dicArea.Add(dq, areaData);
                         this.Dispatcher.BeginInvoke(new Action(() =>
                         {
@@ -1005,7 +1005,7 @@ namespace PersonalIncomeTaxDataBackup
             return sourcePath;
         }
 
-        private bool enAapp7z(string file, string apps_path)
+        private bool Extract7z(string file, string apps_path)
         {
             try
             {
@@ -1069,7 +1069,7 @@ namespace PersonalIncomeTaxDataBackup
                 else
                 {
                     //解压app.7z到目标路径
-                    bool b = enAapp7z(file, des);
+                    bool b = Extract7z(file, des);
                     if (!b)
                     {
                         data = "应用解压失败，请重启软件后重试";
@@ -1219,7 +1219,7 @@ namespace PersonalIncomeTaxDataBackup
                         if (splitByStr.Length > 3)
                         {
                             string sareaData = "";
-                            vv.TryGetValue(splitByStr[1], out sareaData);
+                            areaNames.TryGetValue(splitByStr[1], out sareaData);
                             mode.BackupArea = sareaData;
                             mode.BackupRemark = GetChsFromHex(splitByStr[2]);
                         }
@@ -1661,7 +1661,7 @@ namespace PersonalIncomeTaxDataBackup
                     postModel["backupmode"] = strbackupMode;
                     postModel["backupresult"] = "成功";
                     string sareaCode = "";
-                    vv.TryGetValue(dirKey, out sareaCode);
+                    areaNames.TryGetValue(dirKey, out sareaCode);
                     postModel["remark"] = strRemark;
                     postModel["computerName"] = SystemInformation.ComputerName;
                     postModel["area"] = sareaCode;
@@ -1778,7 +1778,7 @@ namespace PersonalIncomeTaxDataBackup
                     if (remarkHex.Contains("_"))
                     {
                         var splitValue = remarkHex.Split('_');
-                        vv.TryGetValue(splitValue[0], out area);
+                        areaNames.TryGetValue(splitValue[0], out area);
                         remark = GetChsFromHex(splitValue[1]);
                     }
                     else
@@ -1957,7 +1957,7 @@ namespace PersonalIncomeTaxDataBackup
                                 {
                                     var splitValue = remarkHex.Split('_');
                                     string sareaData = "";
-                                    vv.TryGetValue(splitValue[0], out sareaData);
+                                    areaNames.TryGetValue(splitValue[0], out sareaData);
                                     backupMode.BackupArea = sareaData;
                                     backupMode.BackupRemark = GetChsFromHex(splitValue[1]);
                                 }
@@ -2292,7 +2292,7 @@ namespace PersonalIncomeTaxDataBackup
                         postModel["backupmode"] = model.BackupMode;
                         postModel["backupresult"] = "成功";
                         string sareaCode = "";
-                        vv.TryGetValue(strReductionArea.Split('|')[1], out sareaCode);
+                        areaNames.TryGetValue(strReductionArea.Split('|')[1], out sareaCode);
                         postModel["remark"] = model.BackupRemark;
                         if (SystemInformation.ComputerName.Equals(model.BackupComputer))
                         {
